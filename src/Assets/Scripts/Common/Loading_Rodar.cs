@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class Loading_Rodar : MonoBehaviour 
+{
+	// Use this for initialization
+	void Start () 
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+        transform.Rotate(0, 0, -4);
+	}
+}

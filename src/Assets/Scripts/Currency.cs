@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum Currency
+{
+	Gold, Pvp, Gems, Fire, Water, Nature, Dark, Dinheiro
+}

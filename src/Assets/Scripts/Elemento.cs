@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum Elemento
+{
+	Fire, Water, Nature, Thunder, Light, Dark, Neutral
+}

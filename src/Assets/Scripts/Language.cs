@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum Language
+{
+	English,Portuguese,Spanish,French,Italian,Russian,German
+}
