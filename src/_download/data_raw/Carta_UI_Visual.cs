@@ -180,7 +180,7 @@ public class Carta_UI_Visual : MonoBehaviour, IPointerEnterHandler, IPointerExit
 						case "inventory":
 							if (this.rect.anchoredPosition.y > 10) {
 								if (this.rect.anchoredPosition.x < -50) {
-									if (carta.Tipo == Carta.Tipo_Carta.Normal) {
+									if (carta.Tipo == TipoCarta.Monster) {
 										if (carta.Nivel < Carta.CalcularNivelMax (carta.Estrelas)) {
 											Deck_Menu2.deck_menu.MudarCarta (Deck_Menu2.deck_menu.scroll_inventory, Deck_Menu2.deck_menu.scroll_upgrade_carta, "upgrade", this, false);
 											moveu = true;

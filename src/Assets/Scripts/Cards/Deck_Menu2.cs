@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System.Linq;
 
-public class Deck_Menu : MonoBehaviour
+public class Deck_Menu2 : MonoBehaviour
 {
     //Textos
     public Text txt_Deck;
@@ -55,7 +55,9 @@ public class Deck_Menu : MonoBehaviour
     public Deck deck;
     public List<Carta> inventory;
     public Carta_UI_Visual carta_upgrade;
-    public static Deck_Menu deck_menu;
+    public static Deck_Menu2 deck_menu;
+    public Carta carta_temp;
+    public List<Carta> inv_temp = new List<Carta>();
     
     //Tipos já ordenados para a ordenação
     public string Filtro_tipo = "power";
@@ -119,7 +121,24 @@ public class Deck_Menu : MonoBehaviour
 
     private void Update()
     {
+        if (inv_temp.Count > 0 && !UnityEngine.SceneManagement.SceneManager.GetSceneByName("Shop").isLoaded)
+        {
+            foreach (Carta c in inv_temp)
+            {
+                Carta_UI_Visual carta = Instantiate(scroll_inventory.carta_prefab).GetComponentInChildren<Carta_UI_Visual>();
+                carta.SetCartaVisual(c, false, true, "inventory", "inventory", true);
+                scroll_inventory.cartas_ui.Add(carta);
+                CartaSetParent(carta, scroll_inventory, "inventory");
+            }
+            inv_temp.Clear();
+            Atualizar(true);
+        }
+    }
 
+    public void GuardarInvTemp()
+    {
+        Conta.conta.Jogador.deck.deck = deck.deck;
+        Conta.conta.Inventory = inventory;
     }
 
     public void Back()
@@ -344,6 +363,7 @@ public class Deck_Menu : MonoBehaviour
 
                 Carta carta_up = new Carta(carta_upgrade.carta);
                 carta_up = Carta.CalcularNivelXpCartaTemp(carta_up, xp_temp + xp_bonus_temp);
+                carta_temp = carta_up;
                 txt_Nivel_Carta.text = "LVL " + carta_up.Nivel;
                 txt_Xp.text = carta_up.Xp + "/" + Carta.CalcularXpMax(carta_up);
                 barra_xp.maxValue = Carta.CalcularXpMax(carta_up);
@@ -987,6 +1007,16 @@ public class Deck_Menu : MonoBehaviour
 
     public void Train()
     {
+        Train(false);
+    }
+
+    public void Train(bool confirmado)
+    {
+        if (!confirmado && scroll_upgrade_monte.cartas_ui.Exists(c => c.origem == "deck"))
+        {
+            UI_Manager.ui_manager.AbrirPainelCartasDeckTrain();
+            return;
+        }
         if (xp_temp > 0)
         {
             if (Conta.conta.Gold >= custo_upgrade)

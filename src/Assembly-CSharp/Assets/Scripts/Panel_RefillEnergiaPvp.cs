@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class Panel_RefillEnergiaPvp : Panel_Script {
+}

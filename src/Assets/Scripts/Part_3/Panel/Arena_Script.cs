@@ -1,0 +1,134 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+
+public class Arena_Script : MonoBehaviour {
+
+	public static Arena_Script arena;
+
+	public List<BattleLog> battleLogs = new List<BattleLog> ();
+
+	public Text txt_trofeus;
+	public Text txt_rank;
+	public Text txt_energias;
+	public Text txt_nomes;
+	public Text txt_ranks;
+
+	void Start () {
+		arena = this;
+		SetTextos ();
+		GetJogadoresTop ();
+		PedirBattleLogs ();
+		TestarFimTorneio ();
+	}
+
+	public void SetTextos () {
+		txt_trofeus.text = Conta.conta.Jogador.TrofeusPvp + string.Empty;
+		txt_rank.text = "#" + Conta.conta.Jogador.Rank + " (" + Conta.conta.percentRank + "%)";
+		txt_energias.text = Conta.conta.EnergiasPvp + "/" + Conta.conta.EnergiasPvpMax;
+	}
+
+	public void GetJogadoresTop () {
+		WWWForm form = new WWWForm ();
+		form.AddField ("max_jogadores", 10);
+		Server_Script.server.SetDados (new Pedido (Server_Script.GetJogadoresTopPvpURL, form, this, "ReceberJogadores", "", true));
+	}
+
+	public void ReceberJogadores (Dados d) {
+		txt_nomes.text = string.Empty;
+		txt_ranks.text = string.Empty;
+		for (int i = 0; i < d.x_size; i++) {
+			if (d.dados [i, 0] == Conta.conta.Nome) {
+				txt_nomes.text += "<color=#33ff33>" + (i + 1) + ". " + d.dados [i, 0] + "</color>\n";
+			} else {
+				txt_nomes.text += (i + 1) + ". " + d.dados [i, 0] + "\n";
+			}
+			txt_ranks.text += d.dados [i, 1] + "\n";
+		}
+	}
+
+	public void PedirBattleLogs () {
+		WWWForm form = new WWWForm ();
+		form.AddField ("username", Conta.conta.Nome);
+		Server_Script.server.SetDados (new Pedido (Server_Script.GetBattleLogs, form, this, "ReceberBattleLogs", "", true));
+	}
+
+	public void ReceberBattleLogs (object o) {
+		battleLogs = new List<BattleLog> ();
+		Dados d = o as Dados;
+		if (d != null) {
+			for (int i = 0; i < d.x_size; i++) {
+				battleLogs.Add (new BattleLog (d.dados [i, 0], d.dados [i, 1], int.Parse (d.dados [i, 2]), int.Parse (d.dados [i, 3]), int.Parse (d.dados [i, 4]), int.Parse (d.dados [i, 5])));
+			}
+		}
+		Panel_BattleLogs.panel_battleLogs.SetPainel ();
+	}
+
+	public void Lutar () {
+		if (Conta.conta.EnergiasPvp > 0) {
+			Som.som.confirm.Play ();
+			Conta.conta.EnergiasPvp--;
+			SetTextos ();
+			Conta.conta.SetContaServer ();
+
+			WWWForm form = new WWWForm ();
+			form.AddField ("username", Conta.conta.Nome);
+			form.AddField ("trofeus", Conta.conta.Jogador.TrofeusPvp);
+			Server_Script.server.SetDados (new Pedido (Server_Script.GetJogadorRankedURL, form, this, "ReceberAdversario", "Error Finding Opponent", true));
+		} else {
+			UI_Manager.ui_manager.SetPainelRefillEnergiasPVp ();
+		}
+	}
+
+	public void ReceberAdversario (object o) {
+		if (o is bool) {
+			Conta.conta.EnergiasPvp++;
+			SetTextos ();
+			Conta.conta.SetContaServer ();
+			return;
+		}
+
+		Dados d = (Dados)o;
+		Jogador adversario = new Jogador ();
+		adversario.Nome = d.dados [0, 0];
+		adversario.Nivel = int.Parse (d.dados [0, 1]);
+		adversario.TrofeusPvp = int.Parse (d.dados [0, 2]);
+		adversario.Rank = int.Parse (d.dados [0, 3]);
+		adversario.facebook_id = d.dados [0, 4];
+		adversario.Vida = adversario.GetVidaTrait (false);
+
+		for (int i = 1; i < d.x_size; i++) {
+			Carta c = new Carta (Lista_Cartas.cartas [int.Parse (d.dados [i, 0])], true, adversario);
+			c.Xp = int.Parse (d.dados [i, 1]);
+			c.Upgrades = int.Parse (d.dados [i, 2]);
+			c = Carta.CalcularNivelXpCarta (c);
+			c = Carta.CalcularStatsCarta (c);
+			adversario.deck.AdicionarCarta (c);
+		}
+
+		Lista_Stages.lista_stages.pvp = true;
+		Lista_Stages.lista_stages.friendly = false;
+		Lista_Stages.lista_stages.trials = false;
+		UI_Manager.ui_manager.SetPainelVS (Conta.conta.Jogador, adversario);
+	}
+
+	public void TestarFimTorneio () {
+		WWWForm form = new WWWForm ();
+		form.AddField ("username", Conta.conta.Nome);
+		Server_Script.server.SetDados (new Pedido (Server_Script.TestarFimTorneioURL, form, this, "TestarResultadoSeason", "", false));
+	}
+
+	public void TestarResultadoSeason () {
+		WWWForm form = new WWWForm ();
+		form.AddField ("username", Conta.conta.Nome);
+		Server_Script.server.SetDados (new Pedido (Server_Script.TestarResultadoSeasonURL, form, this, "ReceberResultadoSeason", "", true));
+	}
+
+	public void ReceberResultadoSeason (object o) {
+		Dados d = o as Dados;
+		if (d != null) {
+			Conta.conta.Iniciar ();
+			UI_Manager.ui_manager.SetPainelResultadoSeason (new ResultadoSeason (int.Parse (d.dados [0, 0]), int.Parse (d.dados [0, 1]), int.Parse (d.dados [0, 2])));
+		}
+	}
+}
