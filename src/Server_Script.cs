@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 public class Server_Script : MonoBehaviour
 {   
-    public static string link = "http://203.0.113.10/php/";
+    public static string link = Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://203.0.113.10/php/";
 
     public static string RegisterNomeURL = Server_Script.link + "RegistarNome.php";
 
@@ -232,6 +232,7 @@ public class Server_Script : MonoBehaviour
 
         if (hs_post.text.Trim() == "failed")
         {
+            base.CancelInvoke("Enviar");
             this.pedido_atual.script.SendMessage(this.pedido_atual.function, true);
             this.loading = false;
             if (this.Panel_Loading != null)

@@ -467,6 +467,8 @@ namespace UnityEngine.SceneManagement
 
 	public static class SceneManager
 	{
+		public static int sceneCount { get { return Player.cenas.Count; } }
+		public static Scene GetSceneAt(int index) { return new Scene { c = Player.cenas[index] }; }
 		public static Scene GetActiveScene() { return new Scene { c = Player.ativa }; }
 		public static Scene GetSceneByName(string name) { return new Scene { c = Player.cenas.FirstOrDefault(x => x.nome == name) }; }
 		public static bool SetActiveScene(Scene scene) { if (!scene.isLoaded) return false; Player.ativa = scene.c; return true; }

@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// A run of the game through the start's scene builders and commands, against the server stand-in on a free loopback port.
+public class Jogo : IDisposable
+{
+	public static readonly Servidor servidor;
+
+	static Jogo () {
+		servidor = new Servidor(0, 7 * 24 * 3600);
+		servidor.Start();
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", servidor.Url);
+		Cenas.Registar();
+	}
+
+	public Jogo () {
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt"));
+		Player.Reset();
+		UnityEngine.Random.InitState(7);
+		Player.Start(Cenas.Primeira);
+	}
+
+	public string Cmd (string linha) {
+		string r = Comandos.Executar(linha);
+		Assert.DoesNotContain("error", r);
+		return r;
+	}
+
+	public string Texto (string nome) { return Comandos.Texto(nome); }
+
+	// A new player registers a name and reaches the Menu.
+	public void Entrar (string nome) {
+		Cmd("wait 6");
+		Cmd("type input_nome " + nome);
+		Cmd("click Facebook Registar");
+		Cmd("wait 1");
+	}
+
+	public static string Nome (string prefixo) { return prefixo + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+	public void Dispose () { Player.Reset(); }
+}
