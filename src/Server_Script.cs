@@ -241,6 +241,10 @@ public class Server_Script : MonoBehaviour
             }
 
             this.Pedidos.Remove(this.pedido_atual);
+            if (this.Pedidos.Count > 0)
+            {
+                this.Enviar();
+            }
             yield break;
         }
 

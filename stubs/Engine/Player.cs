@@ -47,12 +47,13 @@ namespace UnityEngine
 
 		public static void Start(string primeiraCena) { Carregar(primeiraCena, LoadSceneMode.Single); }
 
-		public static void Run(float segundos, float dt = 0.05f)
+		// A frame lasts 1/16 s by default, a step that float time adds without drift.
+		public static void Run(float segundos, float dt = 0.0625f)
 		{
 			for (float t = 0; t < segundos - 1e-4f; t += dt) Frame(dt);
 		}
 
-		public static void Frame(float dt = 0.05f)
+		public static void Frame(float dt = 0.0625f)
 		{
 			foreach (var c in cargas.ToList()) { cargas.Remove(c); Carregar(c.Key, c.Value.modo); c.Value.isDone = true; c.Value.progress = 1; }
 			quadro++;

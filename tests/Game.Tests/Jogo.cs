@@ -18,8 +18,12 @@ public class Jogo : IDisposable
 		Cenas.Registar();
 	}
 
-	public Jogo () {
-		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt"));
+	public readonly string prefs;
+
+	// prefs: the PlayerPrefs file of an earlier run, to start the game again on the same device
+	public Jogo (string prefs = null) {
+		this.prefs = prefs ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", this.prefs);
 		Player.Reset();
 		UnityEngine.Random.InitState(7);
 		Player.Start(Cenas.Primeira);
