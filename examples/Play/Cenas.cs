@@ -158,6 +158,7 @@ public static partial class Cenas
 		Camara();
 		Menu menu = Add<Menu>("Menu");
 		menu.panelExplore = Add<PanelExploreMenu>("Panel_Explore", menu.gameObject, false);
+		MenuExplore(menu);
 		Add<LikeFacebook>("LikeFacebook");
 		GameObject change = Obj("Panel_Change", null, false);
 		change.AddComponent<PanelChange>();

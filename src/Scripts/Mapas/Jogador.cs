@@ -60,7 +60,7 @@ public class Jogador {
 	}
 
 	public static int GetVidaNivel (int nivel) {
-		return 10 + nivel * 2;
+		return 50 + (nivel - 2) * 15;
 	}
 
 	public int GetVidaTrait (bool boost) {

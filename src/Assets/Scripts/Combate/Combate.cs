@@ -275,6 +275,8 @@ public class Combate : MonoBehaviour
         {
             mao_anim.CrossFade("mao_idle", 0.3f);
             esperarEscolherCarta = false;
+            if (carta_ui.slot == null)
+                carta_ui.MoverSlot(slots_jogador.slots.First(s => s.vazio));
             jogador.JogarCard(carta_ui);
             carta_ui.SetCartaCombate(true,false);
             carta_ui.DesativarEventos(true);
