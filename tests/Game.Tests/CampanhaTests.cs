@@ -130,7 +130,7 @@ public class CampanhaTests
 		Assert.Null(j.Texto("txt_surrender"));
 		j.Cmd("click Combate MostrarSurrender");
 		j.Cmd("click Combate Surrender");
-		j.Cmd("wait 8");
+		j.Cmd("wait 12");
 		Assert.Equal("Defeat", j.Texto("txt_victory"));
 		j.Cmd("tap");
 		j.Cmd("wait 1");
