@@ -158,9 +158,12 @@ public static partial class Cenas
 		Camara();
 		Menu menu = Add<Menu>("Menu");
 		menu.panelExplore = Add<PanelExploreMenu>("Panel_Explore", menu.gameObject, false);
-		Add<LikeFacebook>("LikeFacebook");
-		GameObject change = Obj("Panel_Change", null, false);
-		change.AddComponent<PanelChange>();
+		Varios<Btn_Info>("Btn_Info", 2, menu.panelExplore.gameObject)[1].id = 1;
+		menu.txt_achieves.transform.SetParent(menu.obj_achieves.transform, false);
+		LikeFacebook like = Add<LikeFacebook>("LikeFacebook");
+		Rotulo("txt_like", like.btn_like, "Like us on Facebook", "likeFacebook");
+		GameObject change = Obj("Panel_Change");
+		change.AddComponent<PanelChange>().jogador.isOn = true;
 		Conta.conta.panelChange = change;
 	}
 }

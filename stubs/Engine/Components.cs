@@ -32,9 +32,10 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1f, pitch = 1f;
-		public bool isPlaying;
+		bool tocando;
+		public bool isPlaying { get { return tocando && isActiveAndEnabled; } private set { tocando = value; } }
 		public int vezesTocado;
-		public void Play() { isPlaying = true; vezesTocado++; }
+		public void Play() { if (!isActiveAndEnabled) return; isPlaying = true; vezesTocado++; }
 		public void PlayDelayed(float delay) { Play(); }
 		public void Pause() { isPlaying = false; }
 		public void UnPause() { isPlaying = true; }

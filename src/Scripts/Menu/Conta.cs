@@ -162,6 +162,10 @@ public class Conta : MonoBehaviour {
             Inventory = new List<Carta>();
 
             Jogador = new Jogador(Nome, Nivel, 0, Resources.Load<Sprite>("Treinadores/Avatar_2"), new Deck(Nome + "'s Deck", new List<Carta>()), null, new List<Trait>());
+            Talent_Points = int.Parse(dados[9, 0]);
+            for (int t = 0; t < int.Parse(dados[10, 0]); t++) {
+                Jogador.traits.Add(new Trait(Lista_Traits.GetTraitPorId(dados[10, t * 2 + 1]), int.Parse(dados[10, t * 2 + 2])));
+            }
             Jogador.avatarId = avatarId;
             Jogador.TrofeusPvp = trofeusPvp;
             Jogador.WinsPvp = winsPvp;
@@ -680,5 +684,6 @@ public class Conta : MonoBehaviour {
             conta.Jogador.Sprite = conta.Avatar;
             conta.Jogador.Foto = conta.Avatar;
         }
+        Server_Script.server.Loading(false);
     }
 }
