@@ -129,6 +129,7 @@ public static partial class Cenas
 	public static GameObject CartaPrefab () {
 		GameObject p = Player.Prefab("Carta");
 		p.AddComponent<Animator>();
+		p.AddComponent<UnityEngine.EventSystems.EventTrigger>();
 		Carta_UI_Visual v = Add<Carta_UI_Visual>("Visual", p);
 		v.rect = (RectTransform)p.transform;
 		v.Estrelas = Varios<Image>("Estrela", 5, v.ParentEstrelas);

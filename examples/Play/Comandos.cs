@@ -87,7 +87,7 @@ public static class Comandos
 		for (int i = 0; i < SceneManager.sceneCount; i++)
 			s.Append(" " + SceneManager.GetSceneAt(i).name);
 		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
-			if (!string.IsNullOrEmpty(t.text))
+			if (!string.IsNullOrEmpty(t.text) && t.enabled)
 				s.Append("\n" + (t.transform.parent != null ? t.transform.parent.name + "/" : "") + t.name + ": " + t.text.Replace("\n", " | "));
 		return s.ToString();
 	}

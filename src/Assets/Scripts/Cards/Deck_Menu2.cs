@@ -911,6 +911,7 @@ public class Deck_Menu2 : MonoBehaviour
                 scroll_fusion2.LimparCartas();
                 Carta_UI_Visual carta3 = scroll_fusion3.cartas_ui[0];
                 inventory.Add(carta3.carta);
+                Conta.conta.TesteAdicionarColection(carta3.carta.ID);
                 MudarCarta(scroll_fusion3, scroll_inventory, "inventory", carta3, false);
 
                 RemoverCarta(carta1);

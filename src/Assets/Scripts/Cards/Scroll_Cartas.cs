@@ -17,6 +17,9 @@ public class Scroll_Cartas : MonoBehaviour {
 	public Vector2 espacamento = new Vector2(120f, 170f);
 	public float distancia_drag = 30f;
 
+	public int n_vazias;
+	public List<CartaVazia> vazias = new List<CartaVazia>();
+
 	Vector3 rato_inicial;
 
 	void Update () {
@@ -54,6 +57,7 @@ public class Scroll_Cartas : MonoBehaviour {
 		int n = 0;
 		foreach (Carta_UI_Visual carta in cartas_ui) {
 			carta.rect.gameObject.SetActive(!carta.filtrada);
+			carta.rect.SetAsLastSibling();
 			if (carta.filtrada) {
 				n_filtradas++;
 				continue;
@@ -67,6 +71,15 @@ public class Scroll_Cartas : MonoBehaviour {
 				carta.Mover(pos, false);
 			}
 			n++;
+		}
+		for (int i = 0; i < n_vazias; i++) {
+			if (vazias.Count <= i) {
+				vazias.Add(Instantiate(UI_Manager.ui_manager.carta_vazia_prefab).GetComponent<CartaVazia>());
+				vazias[i].transform.SetParent(pos_cartas.transform, false);
+			}
+			vazias[i].gameObject.SetActive(i >= n);
+			vazias[i].SetCarta(i, true);
+			vazias[i].GetComponent<RectTransform>().anchoredPosition = new Vector3((i % colunas) * espacamento.x, -(i / colunas) * espacamento.y, 0f);
 		}
 		pos_cartas.GetComponent<RectTransform>().sizeDelta = new Vector2(Mathf.Min(n, colunas) * espacamento.x, (n + colunas - 1) / colunas * espacamento.y);
 	}
