@@ -202,4 +202,27 @@ public class JogadorTests
 		Assert.NotSame(antes, Ecra<Image>("img_Avatar").sprite);
 		Assert.Equal("Zed", Conta.conta.Nome);
 	}
+
+	[Fact]
+	public void J61_BatalhaDiretaDoMenuContraOUltimoAdversario () {
+		using var j = new Jogo();
+		j.Entrar(Jogo.Nome("Rai"));
+		j.Cmd("click Menu Explore");
+		j.Cmd("wait 1");
+		j.Cmd("click Zona0 Clicar");
+		j.Cmd("click Explore Lutar");
+		j.Cmd("wait 8");
+		j.Cmd("click Combate MostrarSurrender");
+		j.Cmd("click Combate Surrender");
+		j.Cmd("wait 12");
+		j.Cmd("tap");
+		j.Cmd("wait 1");
+		j.Cmd("click Panel_Conta_UI Back");
+		j.Cmd("wait 1");
+		j.Cmd("click Menu Combate");
+		j.Cmd("wait 3");
+		string ecra = j.Cmd("show");
+		Assert.StartsWith("scenes: Combate", ecra);
+		Assert.Contains("Inimigo/txt_Nome: Elliot", ecra);
+	}
 }
