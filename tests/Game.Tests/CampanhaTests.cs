@@ -17,13 +17,6 @@ public class CampanhaTests
 		return l == null ? null : l.Substring(chave.Length + 2);
 	}
 
-	// The game started again with the same PlayerPrefs: the same player logs in.
-	static void Reiniciar (Jogo j) {
-		Player.Reset();
-		Player.Start(Cenas.Primeira);
-		j.Cmd("wait 6");
-	}
-
 	// From the Menu to the first zone's stage panel, and on to its battle
 	static void Zona0 (Jogo j) {
 		j.Cmd("click Menu Explore");
@@ -80,7 +73,7 @@ public class CampanhaTests
 		string nome = Jogo.Nome("Caio");
 		j.Entrar(nome);
 		Jogo.servidor.Conta(nome).energias = 0;
-		Reiniciar(j);
+		j.Reiniciar();
 		Zona0(j);
 		j.Cmd("click Explore Lutar");
 		j.Cmd("wait 1");
@@ -164,7 +157,7 @@ public class CampanhaTests
 		var c = Jogo.servidor.Conta(nome);
 		c.nivel = 10;
 		c.xp = Conta.CalcularXpMax(10) - 50;
-		Reiniciar(j);
+		j.Reiniciar();
 		Lutar(j);
 		j.Cmd("click Combate Auto");
 		j.Cmd("wait 40");
@@ -191,7 +184,7 @@ public class CampanhaTests
 		Assert.Equal(gold, c.gold);
 		Assert.StartsWith("2-", c.stages);
 		Assert.Equal(3, c.inventory.Split('.').Length - 1);
-		Reiniciar(j);
+		j.Reiniciar();
 		Assert.Equal("11", Ecra("Panel_Conta/txt_nivel"));
 		Assert.Equal(gold + "", Ecra("Panel_Conta/txt_gold"));
 		Assert.Null(j.Texto("txt_tut"));

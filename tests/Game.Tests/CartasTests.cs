@@ -18,19 +18,13 @@ public class CartasTests
 		c.inventory = inventario;
 		c.gold = gold;
 		c.pedras = pedras ?? c.pedras;
-		Reiniciar(j);
+		j.Reiniciar();
 		j.Cmd("click Menu DeckNovo");
 		j.Cmd("wait 1");
 		return j;
 	}
 
 	static ContaServidor Conta (Jogo j) { return Jogo.servidor.Conta(PlayerPrefs.GetString("username")); }
-
-	static void Reiniciar (Jogo j) {
-		Player.Reset();
-		Player.Start(Cenas.Primeira);
-		j.Cmd("wait 6");
-	}
 
 	// The card names on screen, in the order shown; a card's index there is its Carta_UI_Visual#n
 	static string[] Nomes (Jogo j) {
@@ -52,7 +46,7 @@ public class CartasTests
 		Arrastar(j, "FLAMY", 0, -300);
 		Assert.Equal("Deck: 3/4", j.Texto("txt_Deck"));
 		j.Cmd("click Deck_Menu2 Confirmar");
-		Reiniciar(j);
+		j.Reiniciar();
 		Assert.Equal("1-0-0-.2-0-0-.19-0-0-.", Conta(j).deck);
 		Assert.Equal("3-0-0-.0-0-0-.", Conta(j).inventory);
 		j.Cmd("click Menu DeckNovo");
@@ -113,7 +107,7 @@ public class CartasTests
 		Assert.Equal("1000", j.Texto("txt_gold"));
 		j.Cmd("click Panel_CartasDeckTrain Yes");
 		Assert.Equal(1000 - custo + "", j.Texto("txt_gold"));
-		Reiniciar(j);
+		j.Reiniciar();
 		int total = int.Parse(xp.Split(' ')[0]) + int.Parse(xp.Split('+')[2].Split(')')[0]);
 		Assert.Equal("0-0-0-.", Conta(j).deck);
 		Assert.Equal("13-" + total + "-0-.19-0-0-.", Conta(j).inventory);
@@ -149,7 +143,7 @@ public class CartasTests
 		Assert.Equal("400", j.Texto("txt_gold"));
 		j.Cmd("click Deck_Menu2 EnchantCard");
 		Assert.Equal("Not enough Gold!", j.Texto("txt_info"));
-		Reiniciar(j);
+		j.Reiniciar();
 		Assert.Equal("13-0-1-.0-0-1-.", Conta(j).inventory);
 		Assert.Equal(400, Conta(j).gold);
 		Assert.Equal("12-0-0-0-0-0-0-.", Conta(j).pedras);
@@ -168,7 +162,7 @@ public class CartasTests
 		Assert.Equal(1000 - custo + "", j.Texto("txt_gold"));
 		j.Cmd("click Btn_Collection Clique");
 		Assert.Equal(new[] { "FLAMY", "ASHDIN", "PIGLOO", "FLAMIREON" }, Nomes(j).Skip(3).ToArray());
-		Reiniciar(j);
+		j.Reiniciar();
 		Assert.Equal("3-0-0-.7-0-0-.", Conta(j).inventory);
 		Assert.Equal(1000 - custo, Conta(j).gold);
 		Assert.StartsWith("1-1-0-1-0-0-0-1-", Conta(j).colection);
@@ -189,7 +183,7 @@ public class CartasTests
 		j.Cmd("click Panel_ConfirmSell Yes");
 		Assert.Equal("131", j.Texto("txt_gold"));
 		Assert.Equal(new[] { "ASHDIN", "PIGLOO" }, Nomes(j));
-		Reiniciar(j);
+		j.Reiniciar();
 		Assert.Equal("3-0-0-.", Conta(j).inventory);
 		Assert.Equal(131, Conta(j).gold);
 		j.Cmd("click Menu DeckNovo");

@@ -7,13 +7,6 @@ using Xunit;
 // Achievements, talents, spells, settings, language and the Menu's small panels (J5, J7, J46-J48, J50-J53, J55, J57, J60).
 public class JogadorTests
 {
-	// A new start of the game with the same PlayerPrefs file: the same player logs in.
-	static void Reiniciar (Jogo j) {
-		Player.Reset();
-		Player.Start(Cenas.Primeira);
-		j.Cmd("wait 6");
-	}
-
 	static T Ecra<T> (string nome) where T : Component {
 		return Comandos.Objetos(nome).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 	}
@@ -24,7 +17,7 @@ public class JogadorTests
 		string nome = Jogo.Nome("Ach");
 		j.Entrar(nome);
 		Jogo.servidor.Conta(nome).nivel = 10;
-		Reiniciar(j);
+		j.Reiniciar();
 		Assert.Equal("1", j.Texto("txt_achieves"));
 		j.Cmd("click Menu Achievements");
 		Assert.Equal("10/10", j.Texto("txt_req"));
@@ -49,7 +42,7 @@ public class JogadorTests
 		j.Entrar(nome);
 		Jogo.servidor.Conta(nome).nivel = 10;
 		Jogo.servidor.Conta(nome).inventory = string.Concat(Enumerable.Repeat("0-0-0-.", 100));
-		Reiniciar(j);
+		j.Reiniciar();
 		j.Cmd("click Menu Achievements");
 		j.Cmd("click PanelAchievement#0 Collect");
 		Assert.NotNull(Ecra<Panel_InventoryFull>("Panel_InventoryFull"));
@@ -63,7 +56,7 @@ public class JogadorTests
 		string nome = Jogo.Nome("Tal");
 		j.Entrar(nome);
 		Jogo.servidor.Conta(nome).talent_points = 3;
-		Reiniciar(j);
+		j.Reiniciar();
 		j.Cmd("click Menu Player");
 		Assert.Equal("3", j.Texto("txt_pontos"));
 		j.Cmd("click Panel_Traits_UI Upgrade");
@@ -74,7 +67,7 @@ public class JogadorTests
 		Assert.Contains("4%", j.Texto("txt_desc"));
 		Assert.Equal("1-Fire_dano-2-.", Jogo.servidor.Conta(nome).talents);
 		Assert.Equal(0, Jogo.servidor.Conta(nome).talent_points);
-		Reiniciar(j);
+		j.Reiniciar();
 		j.Cmd("click Menu Player");
 		Assert.Equal("2/20", j.Texto("txt_nivel"));
 		Carta flamy = Conta.conta.Jogador.deck.deck.First(c => c.Elemento == Elemento.Fire);
@@ -100,7 +93,7 @@ public class JogadorTests
 		j.Cmd("click Spell_Equipado#1 SelecSpell");
 		Assert.Contains("Heals all your cards", j.Texto("txt_descricao"));
 		Jogo.servidor.Conta(nome).nivel = 5;
-		Reiniciar(j);
+		j.Reiniciar();
 		j.Cmd("click Menu Player");
 		j.Cmd("click Btn_Spell#3 Selec");
 		j.Cmd("click Panel_Spells Equipar");
@@ -118,7 +111,7 @@ public class JogadorTests
 		j.Cmd("click Panel_Settings AtivarMusica false");
 		j.Cmd("click Panel_Settings AtivarSFX false");
 		Assert.False(Som.som.musicaMenu.isPlaying);
-		Reiniciar(j);
+		j.Reiniciar();
 		Assert.False(Som.som.musicaMenu.isPlaying);
 		Assert.False(Som.som.confirm.enabled);
 		j.Cmd("click Menu Settings");
@@ -168,7 +161,7 @@ public class JogadorTests
 		j.Cmd("click Panel_Social Seguir 2");
 		Assert.Equal("Following", j.Texto("txt_seguido"));
 		Assert.Equal("0-0-1-0-0-0-0-0-0-0-.", Jogo.servidor.Conta(nome).social);
-		Reiniciar(j);
+		j.Reiniciar();
 		j.Cmd("click Menu AbrirSocial");
 		Assert.Single(Comandos.Objetos("txt_seguido"));
 	}
@@ -185,7 +178,7 @@ public class JogadorTests
 		j.Cmd("click LikeFacebook Like");
 		Assert.Null(j.Texto("txt_like"));
 		Assert.Equal(1, Jogo.servidor.Conta(nome).facebookLike);
-		Reiniciar(j);
+		j.Reiniciar();
 		Assert.Null(j.Texto("txt_like"));
 		Assert.True(Menu.menu.facebook);
 	}

@@ -45,6 +45,13 @@ public class Jogo : IDisposable
 		Cmd("wait 1");
 	}
 
+	// The game started again on the same device: the same player logs in.
+	public void Reiniciar () {
+		Player.Reset();
+		Player.Start(Cenas.Primeira);
+		Cmd("wait 6");
+	}
+
 	public static string Nome (string prefixo) { return prefixo + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
 	public void Dispose () { Player.Reset(); }
