@@ -25,6 +25,7 @@ public class Jogo : IDisposable
 		this.prefs = prefs ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", this.prefs);
 		Player.Reset();
+		UI_Manager.pause = false; // a static of the game that a new process starts without
 		UnityEngine.Random.InitState(7);
 		Player.Start(Cenas.Primeira);
 	}
