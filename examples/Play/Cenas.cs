@@ -114,6 +114,7 @@ public static partial class Cenas
 		PopUpsLoja(ui);
 		PopUpsArena(ui);
 		PopUpsJogador(ui);
+		PopUpsTrials(ui);
 
 		Add<LoadInicio>("LoadInicio");
 	}
@@ -124,6 +125,7 @@ public static partial class Cenas
 	static partial void PopUpsLoja (UI_Manager ui);
 	static partial void PopUpsArena (UI_Manager ui);
 	static partial void PopUpsJogador (UI_Manager ui);
+	static partial void PopUpsTrials (UI_Manager ui);
 
 	// The card as the scenes show it: Carta_UI for battle, with its Carta_UI_Visual child
 	public static GameObject CartaPrefab () {

@@ -61,6 +61,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in vivos.ToList())
 				if (!mb.destruido && !mb.iniciado && mb.acordado && mb.isActiveAndEnabled) { mb.iniciado = true; Chamar(mb, "Start"); }
 			if (Time.timeScale > 0) foreach (MonoBehaviour mb in vivos.ToList()) if (Pronto(mb)) Chamar(mb, "FixedUpdate");
+			if (Input.GetMouseButtonDown(0)) foreach (MonoBehaviour mb in vivos.ToList()) if (Pronto(mb)) Chamar(mb, "OnMouseDown");	// no colliders: every receiver is under the mouse
 			foreach (MonoBehaviour mb in vivos.ToList()) if (Pronto(mb)) Chamar(mb, "Update");
 			foreach (MonoBehaviour mb in vivos.ToList())
 			{

@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+// Trials of the Masters and the Holo Chamber: opening them from the Menu, a trial's battle, and the clicker's taps, kills and daily refill.
+public class TrialsTests
+{
+	// Four- and five-star cards that beat the first masters
+	const string DeckForte = "17-0-0-.18-0-0-.34-0-0-.35-0-0-.36-0-0-.";
+
+	// A player registers, the server gives it what the test needs, and the game starts again to load it.
+	static Jogo Comecar (string nome, Action<ContaServidor> dar) {
+		Jogo j = new Jogo();
+		j.Entrar(nome);
+		Reiniciar(j, nome, dar);
+		return j;
+	}
+
+	static void Reiniciar (Jogo j, string nome, Action<ContaServidor> dar = null) {
+		dar?.Invoke(Jogo.servidor.Conta(nome));
+		Player.Reset();
+		Player.Start(Cenas.Primeira);
+		j.Cmd("wait 6");
+	}
+
+	// Another player, registered as the game does, with a score for the top 10
+	static string Rival (Action<ContaServidor> dar) {
+		string nome = Jogo.Nome("Rival");
+		using var h = new HttpClient();
+		h.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.ASCII.GetBytes("USERNAME:PASSWORD")));
+		Assert.Equal("success", h.PostAsync(Jogo.servidor.Url + "RegistarNome.php", new FormUrlEncodedContent(new Dictionary<string, string> { { "username", nome } })).Result.Content.ReadAsStringAsync().Result);
+		dar(Jogo.servidor.Conta(nome));
+		return nome;
+	}
+
+	static string Ecra (string chave) {
+		string l = Comandos.Ecra().Split('\n').FirstOrDefault(x => x.StartsWith(chave + ": "));
+		return l == null ? null : l.Substring(chave.Length + 2);
+	}
+
+	static int Cartas (ContaServidor c) { return c.inventory.Split('.', StringSplitOptions.RemoveEmptyEntries).Length; }
+
+	static void Abrir (Jogo j, string cena) {
+		j.Cmd("click Menu " + cena);
+		j.Cmd("wait 1");
+	}
+
+	[Fact]
+	public void J19_TrialsMostraMestreCustoPoderETop10 () {
+		string rival = Rival(c => c.trials = 10000);
+		string nome = Jogo.Nome("Tia");
+		using Jogo j = Comecar(nome, c => c.nivel = 8);
+		Abrir(j, "Trials");
+		Assert.StartsWith("scenes: Trials\n", j.Cmd("show"));
+		Assert.Equal("Stage <color=#FFEF99FF>1</color>", j.Texto("txt_stage"));
+		Assert.Equal(("Phirillix", "3", "1200", "Holo Eggs", "x2"), (j.Texto("txt_master"), j.Texto("txt_energia"), j.Texto("txt_power"), j.Texto("txt_egg"), j.Texto("txt_ovos")));
+		Assert.StartsWith(rival + "\n", j.Texto("txt_nomes"));
+		Assert.StartsWith("10000\n", j.Texto("txt_ranks"));
+		Assert.Equal(10, j.Texto("txt_ranks").Split('\n', StringSplitOptions.RemoveEmptyEntries).Length);
+	}
+
+	[Fact]
+	public void J20_VitoriaNoTrialPagaEnergiaDaOvosESobeOStage () {
+		string nome = Jogo.Nome("Tom");
+		using Jogo j = Comecar(nome, c => { c.nivel = 8; c.deck = DeckForte; });
+		ContaServidor s = Jogo.servidor.Conta(nome);
+		Abrir(j, "Trials");
+		j.Cmd("click Trials Lutar");
+		j.Cmd("wait 3");
+		Assert.Equal("Phirillix", Ecra("Inimigo/txt_Nome"));
+		Assert.Equal(7, s.energias);
+		j.Cmd("click Combate Auto");
+		j.Cmd("wait 60");
+		Assert.Equal("Victory!", j.Texto("txt_victory"));
+		j.Cmd("tap");
+		j.Cmd("wait 3");
+		string ecra = j.Cmd("show");
+		Assert.Equal(2, ecra.Split('\n').Count(l => l.StartsWith("Item(Clone)/txt_nome")));
+		int cartas = ecra.Split('\n').Count(l => l.StartsWith("Item(Clone)/txt_nome") && l.EndsWith(" Card"));
+		j.Cmd("click Panel_New_Item Continuar");
+		j.Cmd("wait 3");
+		Assert.StartsWith("scenes: Trials\n", j.Cmd("show"));
+		Assert.Equal("Stage <color=#FFEF99FF>2</color>", j.Texto("txt_stage"));
+		Assert.Equal("1320", j.Texto("txt_power"));
+		Assert.Contains("<color=#33ff33>" + nome + "</color>", j.Texto("txt_nomes"));
+		Assert.Equal((1, 100, 120, 7, cartas), (s.trials, s.xp, s.gold, s.energias, Cartas(s)));
+		Reiniciar(j, nome);
+		Abrir(j, "Trials");
+		Assert.Equal("Stage <color=#FFEF99FF>2</color>", j.Texto("txt_stage"));
+		Assert.Equal("120", Ecra("Panel_Conta/txt_gold"));
+	}
+
+	// Locked below level 8; the masters rotate every 10 stages and every 10th stage gives Valor eggs;
+	// short of energy or with a full inventory the fight is refused; a defeat pays a tenth and goes back to Trials.
+	[Fact]
+	public void TrialsBloqueioMestresRecusasEDerrota () {
+		string nome = Jogo.Nome("Teo");
+		using Jogo j = Comecar(nome, c => c.nivel = 7);
+		Abrir(j, "Trials");
+		Assert.StartsWith("scenes: Menu\n", j.Cmd("show"));
+		ContaServidor s = Jogo.servidor.Conta(nome);
+		Reiniciar(j, nome, c => { c.nivel = 8; c.trials = 9; c.energias = 2; });
+		Abrir(j, "Trials");
+		Assert.Equal(("Stage <color=#FFEF99FF>10</color>", "Phirillix", "Valor Eggs"), (j.Texto("txt_stage"), j.Texto("txt_master"), j.Texto("txt_egg")));
+		j.Cmd("click Trials Lutar");
+		j.Cmd("wait 1");
+		Assert.Equal("Not enough Energy!", j.Texto("txt_info"));
+		Assert.StartsWith("scenes: Trials\n", j.Cmd("show"));
+		Reiniciar(j, nome, c => { c.trials = 10; c.energias = 10; c.inventory = string.Concat(Enumerable.Repeat("0-0-0-.", 100)); });
+		Abrir(j, "Trials");
+		Assert.Equal(("Dractic", "Holo Eggs", "2400"), (j.Texto("txt_master"), j.Texto("txt_egg"), j.Texto("txt_power")));
+		j.Cmd("click Trials Lutar");
+		j.Cmd("wait 1");
+		Assert.NotNull(GameObject.Find("Panel_InventoryFull"));
+		Assert.StartsWith("scenes: Trials\n", j.Cmd("show"));
+		Assert.Equal(10, s.energias);
+		Reiniciar(j, nome, c => c.inventory = "");
+		Abrir(j, "Trials");
+		j.Cmd("click Trials Lutar");
+		j.Cmd("wait 3");
+		j.Cmd("click Combate MostrarSurrender");
+		j.Cmd("click Combate Surrender");
+		j.Cmd("wait 12");
+		Assert.Equal("Defeat", j.Texto("txt_victory"));
+		j.Cmd("tap");
+		j.Cmd("wait 1");
+		Assert.Equal("Stage <color=#FFEF99FF>11</color>", j.Texto("txt_stage"));
+		Assert.Equal((10, Lista_Stages.TrialsRewardXP(9) / 10, Lista_Stages.TrialsRewardGold(9) / 10, 7), (s.trials, s.xp, s.gold, s.energias));
+	}
+
+	[Fact]
+	public void J21_HoloChamberMostraMonstroDanoToquesETop10 () {
+		string rival = Rival(c => c.clicker_kills = 10000);
+		using Jogo j = Comecar(Jogo.Nome("Hugo"), c => c.nivel = 5);
+		Abrir(j, "Clicker");
+		Assert.StartsWith("scenes: Clicker\n", j.Cmd("show"));
+		Assert.Equal(("100/100", "20/24", "Stage <color=#FFDE99FF>1</color>", "Flamy", "17"), (j.Texto("txt_vida"), j.Texto("txt_toques"), j.Texto("txt_kills"), j.Texto("txt_nome"), j.Texto("txt_damage")));
+		Assert.StartsWith(rival + "\n", j.Texto("txt_nomes"));
+		Assert.StartsWith("10000\n", j.Texto("txt_ranks"));
+		Assert.Null(j.Texto("txt_refill"));
+	}
+
+	[Fact]
+	public void J22_ToquesDaoRecompensaEMatarDaACartaEONovoMonstro () {
+		string nome = Jogo.Nome("Iva");
+		using Jogo j = Comecar(nome, c => c.nivel = 5);
+		ContaServidor s = Jogo.servidor.Conta(nome);
+		Abrir(j, "Clicker");
+		j.Cmd("tap");
+		Assert.Equal(("83/100", "19/24"), (j.Texto("txt_vida"), j.Texto("txt_toques")));
+		int premio = int.Parse(j.Texto("txt_reward").TrimStart('+'));
+		Assert.Equal((19, 10 + premio), (s.clicker_toques, s.gold + s.gems + s.energias));
+		for (int i = 0; i < 5; i++)
+			j.Cmd("tap");
+		j.Cmd("wait 1");
+		Assert.Equal("0/100", j.Texto("txt_vida"));
+		Assert.Equal("Fire11 Card", Ecra("Item(Clone)/txt_nome"));
+		j.Cmd("click Panel_New_Item Continuar");
+		j.Cmd("wait 1");
+		Assert.Equal("Stage <color=#FFDE99FF>2</color>", j.Texto("txt_kills"));
+		Assert.Equal("108/108", j.Texto("txt_vida"));
+		Assert.Contains("<color=#33ff33>" + nome + "</color>", j.Texto("txt_nomes"));
+		Assert.Equal((1, 14, "0-0-0-."), (s.clicker_kills, s.clicker_toques, s.inventory));
+		Assert.EndsWith("-108-.", s.clicker);
+		Reiniciar(j, nome);
+		Abrir(j, "Clicker");
+		Assert.Equal(("Stage <color=#FFDE99FF>2</color>", "14/24", "108/108"), (j.Texto("txt_kills"), j.Texto("txt_toques"), j.Texto("txt_vida")));
+	}
+
+	[Fact]
+	public void J23_SemToquesAbreORefillEORefillDiarioRepoe () {
+		string nome = Jogo.Nome("Joao");
+		using Jogo j = Comecar(nome, c => { c.nivel = 5; c.clicker_toques = 0; });
+		ContaServidor s = Jogo.servidor.Conta(nome);
+		Abrir(j, "Clicker");
+		Assert.Equal(("0/24", "Refill"), (j.Texto("txt_toques"), j.Texto("txt_refill")));
+		j.Cmd("tap");
+		Assert.Equal("No taps left! Your taps refill every day.", Ecra("Panel_RefillClicker/txt_info"));
+		Assert.Equal("100/100", j.Texto("txt_vida"));
+		j.Cmd("click Panel_RefillClicker Fechar");
+		DateTime agora = DateTime.UtcNow;
+		Player.Run((float)(agora.Date.AddDays(1) - agora).TotalSeconds + 3, 1f);	// game time past the next UTC day, in 1 s frames
+		Assert.Equal("24/24", j.Texto("txt_toques"));
+		Assert.Null(j.Texto("txt_refill"));
+		Assert.Equal(24, s.clicker_toques);
+		Reiniciar(j, nome);
+		Abrir(j, "Clicker");
+		Assert.Equal("24/24", j.Texto("txt_toques"));
+	}
+
+	// Locked below level 5; a killing tap with a full inventory is refused and spends nothing.
+	[Fact]
+	public void ClickerBloqueioEInventarioCheio () {
+		string nome = Jogo.Nome("Lia");
+		using Jogo j = Comecar(nome, c => c.nivel = 4);
+		Abrir(j, "Clicker");
+		Assert.StartsWith("scenes: Menu\n", j.Cmd("show"));
+		Reiniciar(j, nome, c => { c.nivel = 5; c.clicker = "0-5-."; c.inventory = string.Concat(Enumerable.Repeat("0-0-0-.", 100)); });
+		Abrir(j, "Clicker");
+		j.Cmd("tap");
+		j.Cmd("wait 1");
+		Assert.NotNull(GameObject.Find("Panel_InventoryFull"));
+		Assert.Equal(("5/100", "20/24"), (j.Texto("txt_vida"), j.Texto("txt_toques")));
+		Assert.Equal((20, 0), (Jogo.servidor.Conta(nome).clicker_toques, Jogo.servidor.Conta(nome).clicker_kills));
+	}
+}
