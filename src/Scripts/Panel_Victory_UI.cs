@@ -504,6 +504,7 @@ public class Panel_Victory_UI : MonoBehaviour {
 		if(!Lista_Stages.lista_stages.friendly)
 		{
 			esperarContinue = false;
+			int tokens = reward_tokens;
 			int trofeusAt_adv = GetRewardTrofeus(Lista_Stages.adversario.TrofeusPvp, Conta.conta.Jogador.TrofeusPvp, !defeat);
 			if(trofeusAt_adv + Lista_Stages.adversario.TrofeusPvp < 0)
 			{
@@ -511,7 +512,7 @@ public class Panel_Victory_UI : MonoBehaviour {
 			}
 			WWWForm form = new WWWForm();
 			form.AddField("username", Conta.conta.Jogador.Nome);
-			form.AddField("tokensPvp", reward_tokens);
+			form.AddField("tokensPvp", tokens);
 			form.AddField("username2", Lista_Stages.adversario.Nome);
 			form.AddField("trofeusPvp", reward_trofeus);
 			form.AddField("trofeusPvp2", trofeusAt_adv);

@@ -17,6 +17,7 @@ public class Arena_Script : MonoBehaviour {
 	void Start () {
 		arena = this;
 		SetTextos ();
+		Conta.conta.Iniciar ();
 		GetJogadoresTop ();
 		PedirBattleLogs ();
 		TestarFimTorneio ();
