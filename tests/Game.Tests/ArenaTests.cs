@@ -32,11 +32,6 @@ public class ArenaTests
 		return j;
 	}
 
-	static string Ecra (string chave) {
-		string l = Comandos.Ecra().Split('\n').FirstOrDefault(x => x.StartsWith(chave + ": "));
-		return l == null ? null : l.Substring(chave.Length + 2);
-	}
-
 	static int Linhas (string chave) { return Comandos.Ecra().Split('\n').Count(l => l.StartsWith(chave + ": ")); }
 
 	[Fact]
@@ -44,7 +39,7 @@ public class ArenaTests
 		string nome = Jogo.Nome("Ana");
 		using Jogo j = Arena(nome, 70, j0 => Assert.Equal("Locked", j0.Texto("txt_titulo_arena")));
 		Assert.Contains("scenes: Arena", j.Cmd("show"));
-		Assert.Equal("70", Ecra("Arena/txt_trofeus"));
+		Assert.Equal("70", Jogo.Ecra("Arena/txt_trofeus"));
 		Assert.StartsWith("#" + Post("GetJogadorPvp.php", ("username", nome)).Split('-')[3] + " (", j.Texto("txt_rank"));
 		Assert.Equal("10/10", j.Texto("txt_energias"));
 		Assert.Equal("No battles yet", j.Texto("txt_noExist"));
@@ -60,15 +55,15 @@ public class ArenaTests
 		using Jogo j = Arena(ana, 5000);
 		j.Cmd("click Arena_Script Lutar");
 		Assert.Equal("9/10", j.Texto("txt_energias"));
-		Assert.Equal(bob, Ecra("Panel_VS/txt_nome2"));
-		Assert.Equal("5020", Ecra("Panel_VS/txt_trofeus2"));
+		Assert.Equal(bob, Jogo.Ecra("Panel_VS/txt_nome2"));
+		Assert.Equal("5020", Jogo.Ecra("Panel_VS/txt_trofeus2"));
 		j.Cmd("wait 5");
-		Assert.Equal(bob, Ecra("Inimigo/txt_Nome"));
+		Assert.Equal(bob, Jogo.Ecra("Inimigo/txt_Nome"));
 		j.Cmd("click Combate Auto");
 		j.Cmd("wait 60");
 		Assert.Equal("Victory!", j.Texto("txt_victory"));
-		Assert.Equal("10", Ecra("Panel_Victory/txt_tokens"));
-		int ganhos = int.Parse(Ecra("Panel_Victory/txt_trofeus"));
+		Assert.Equal("10", Jogo.Ecra("Panel_Victory/txt_tokens"));
+		int ganhos = int.Parse(Jogo.Ecra("Panel_Victory/txt_trofeus"));
 		j.Cmd("tap");
 		j.Cmd("wait 2");
 		j.Cmd("click Item_Reward_Script#0 Clicar");
@@ -76,15 +71,15 @@ public class ArenaTests
 		j.Cmd("click Panel_PickRewards Continuar");
 		j.Cmd("wait 2");
 		ContaServidor a = Jogo.servidor.Conta(ana), b = Jogo.servidor.Conta(bob);
-		Assert.Equal((5000 + ganhos) + "", Ecra("Arena/txt_trofeus"));
+		Assert.Equal((5000 + ganhos) + "", Jogo.Ecra("Arena/txt_trofeus"));
 		Assert.Equal(5000 + ganhos, a.trofeusPvp);
-		Assert.Equal(a.tokensPvp + "", Ecra("obj_currency/txt_currency"));
+		Assert.Equal(a.tokensPvp + "", Jogo.Ecra("obj_currency/txt_currency"));
 		Assert.True(a.tokensPvp >= 10);
 		Assert.Equal((9, 1, 1), (a.energiasPvp, a.winsPvp, a.jogosPvp));
 		Assert.Equal((0, 1), (b.winsPvp, b.jogosPvp));
 		Assert.True(b.trofeusPvp < 5020);
 		Assert.Equal("You Won", j.Texto("txt_win"));
-		Assert.Equal("+" + ganhos, Ecra("BattleLog(Clone)/txt_trofeus"));
+		Assert.Equal("+" + ganhos, Jogo.Ecra("BattleLog(Clone)/txt_trofeus"));
 		Assert.Contains(ana + "-" + bob + "-", Post("GetBattleLogs.php", ("username", bob)));
 	}
 
@@ -97,19 +92,17 @@ public class ArenaTests
 		using Jogo j = Arena(ana, 3000);
 		j.Cmd("click Arena_Script Lutar");
 		j.Cmd("wait 5");
-		j.Cmd("click Combate MostrarSurrender");
-		j.Cmd("click Combate Surrender");
-		j.Cmd("wait 12");
-		Assert.Equal("2", Ecra("Panel_Victory/txt_tokens"));
-		int perdidos = int.Parse(Ecra("Panel_Victory/txt_trofeus"));
+		j.Desistir();
+		Assert.Equal("2", Jogo.Ecra("Panel_Victory/txt_tokens"));
+		int perdidos = int.Parse(Jogo.Ecra("Panel_Victory/txt_trofeus"));
 		Assert.InRange(perdidos, -33, -7);
 		j.Cmd("tap");
 		j.Cmd("wait 2");
 		ContaServidor a = Jogo.servidor.Conta(ana);
-		Assert.Equal((3000 + perdidos) + "", Ecra("Arena/txt_trofeus"));
+		Assert.Equal((3000 + perdidos) + "", Jogo.Ecra("Arena/txt_trofeus"));
 		Assert.Equal((3000 + perdidos, 2, 0, 1), (a.trofeusPvp, a.tokensPvp, a.winsPvp, a.jogosPvp));
-		Assert.Equal("2", Ecra("obj_currency/txt_currency"));
-		Assert.Equal("You Lost", Ecra("BattleLog(Clone)/txt_win"));
+		Assert.Equal("2", Jogo.Ecra("obj_currency/txt_currency"));
+		Assert.Equal("You Lost", Jogo.Ecra("BattleLog(Clone)/txt_win"));
 		Assert.Equal(1, Jogo.servidor.Conta(bob).winsPvp);
 	}
 
@@ -121,8 +114,8 @@ public class ArenaTests
 		j.Cmd("pause");
 		j.Cmd("resume");
 		j.Cmd("click Arena_Script Lutar");
-		Assert.Equal("No PvP energies left. They refill every day.", Ecra("Panel_RefillEnergiaPvp/txt_info"));
-		Assert.Null(Ecra("Panel_VS/txt_nome1"));
+		Assert.Equal("No PvP energies left. They refill every day.", Jogo.Ecra("Panel_RefillEnergiaPvp/txt_info"));
+		Assert.Null(Jogo.Ecra("Panel_VS/txt_nome1"));
 		Assert.Equal("0/10", j.Texto("txt_energias"));
 		Assert.Equal(0, Jogo.servidor.Conta(nome).energiasPvp);
 	}
@@ -136,32 +129,32 @@ public class ArenaTests
 		j.Cmd("click Panel_Conta_UI Back");
 		j.Cmd("click Menu Arena");
 		j.Cmd("wait 1");
-		Assert.Equal("8", Ecra("Arena/txt_trofeus"));
-		Assert.Equal(bob, Ecra("BattleLog(Clone)/txt_jogador"));
-		Assert.Equal("You", Ecra("BattleLog(Clone)/txt_jogador2"));
-		Assert.Equal("You Lost", Ecra("BattleLog(Clone)/txt_win"));
-		Assert.Equal("-12", Ecra("BattleLog(Clone)/txt_trofeus"));
-		Assert.Equal("< 1m Ago", Ecra("BattleLog(Clone)/txt_tempo"));
+		Assert.Equal("8", Jogo.Ecra("Arena/txt_trofeus"));
+		Assert.Equal(bob, Jogo.Ecra("BattleLog(Clone)/txt_jogador"));
+		Assert.Equal("You", Jogo.Ecra("BattleLog(Clone)/txt_jogador2"));
+		Assert.Equal("You Lost", Jogo.Ecra("BattleLog(Clone)/txt_win"));
+		Assert.Equal("-12", Jogo.Ecra("BattleLog(Clone)/txt_trofeus"));
+		Assert.Equal("< 1m Ago", Jogo.Ecra("BattleLog(Clone)/txt_tempo"));
 		j.Cmd("click Panel_BattleLog#0 Clicar");
-		Assert.Equal(bob, Ecra("Panel_Perfil/txt_nome"));
-		Assert.Equal("25", Ecra("Panel_Perfil/txt_trofeus"));
-		Assert.Equal("100%", Ecra("Panel_Perfil/txt_winRate"));
-		Assert.Equal("Friendly Duel", Ecra("btn_duelo/txt_duelo"));
+		Assert.Equal(bob, Jogo.Ecra("Panel_Perfil/txt_nome"));
+		Assert.Equal("25", Jogo.Ecra("Panel_Perfil/txt_trofeus"));
+		Assert.Equal("100%", Jogo.Ecra("Panel_Perfil/txt_winRate"));
+		Assert.Equal("Friendly Duel", Jogo.Ecra("btn_duelo/txt_duelo"));
 		j.Cmd("click Panel_Perfil Duelo");
 		j.Cmd("wait 5");
-		Assert.Equal(bob, Ecra("Inimigo/txt_Nome"));
+		Assert.Equal(bob, Jogo.Ecra("Inimigo/txt_Nome"));
 		j.Cmd("click Combate MostrarPrefil false");
-		Assert.Equal(bob, Ecra("Panel_Perfil/txt_nome"));
-		Assert.Null(Ecra("btn_duelo/txt_duelo"));
+		Assert.Equal(bob, Jogo.Ecra("Panel_Perfil/txt_nome"));
+		Assert.Null(Jogo.Ecra("btn_duelo/txt_duelo"));
 		j.Cmd("click Panel_Perfil Fechar");
 		j.Cmd("click Combate Auto");
 		j.Cmd("wait 60");
 		Assert.Equal("Victory!", j.Texto("txt_victory"));
-		Assert.Equal("0", Ecra("Panel_Victory/txt_trofeus"));
-		Assert.Equal("0", Ecra("Panel_Victory/txt_tokens"));
+		Assert.Equal("0", Jogo.Ecra("Panel_Victory/txt_trofeus"));
+		Assert.Equal("0", Jogo.Ecra("Panel_Victory/txt_tokens"));
 		j.Cmd("tap");
 		j.Cmd("wait 2");
-		Assert.Equal("8", Ecra("Arena/txt_trofeus"));
+		Assert.Equal("8", Jogo.Ecra("Arena/txt_trofeus"));
 		Assert.Equal("10/10", j.Texto("txt_energias"));
 		Assert.Equal(1, Linhas("BattleLog(Clone)/txt_win"));
 		ContaServidor a = Jogo.servidor.Conta(ana), b = Jogo.servidor.Conta(bob);
@@ -183,17 +176,17 @@ public class ArenaTests
 		} finally {
 			Jogo.servidor.SeasonSegundos = season;
 		}
-		Assert.Equal("#" + r.rank, Ecra("Panel_ResultadoSeason/txt_rank"));
-		Assert.Equal(r.gems + "", Ecra("Panel_ResultadoSeason/txt_gems"));
-		Assert.Equal("30", Ecra("Panel_ResultadoSeason/txt_trofeus"));
+		Assert.Equal("#" + r.rank, Jogo.Ecra("Panel_ResultadoSeason/txt_rank"));
+		Assert.Equal(r.gems + "", Jogo.Ecra("Panel_ResultadoSeason/txt_gems"));
+		Assert.Equal("30", Jogo.Ecra("Panel_ResultadoSeason/txt_trofeus"));
 		j.Cmd("click Panel_ResultadoSeason Coletar");
-		Assert.Null(Ecra("Panel_ResultadoSeason/txt_rank"));
-		Assert.Equal(r.gems + "", Ecra("Panel_Conta/txt_gems"));
+		Assert.Null(Jogo.Ecra("Panel_ResultadoSeason/txt_rank"));
+		Assert.Equal(r.gems + "", Jogo.Ecra("Panel_Conta/txt_gems"));
 		j.Cmd("click Panel_Conta_UI Back");
 		j.Cmd("click Menu Arena");
 		j.Cmd("wait 1");
-		Assert.Null(Ecra("Panel_ResultadoSeason/txt_rank"));
-		Assert.Equal(r.gems + "", Ecra("Panel_Conta/txt_gems"));
+		Assert.Null(Jogo.Ecra("Panel_ResultadoSeason/txt_rank"));
+		Assert.Equal(r.gems + "", Jogo.Ecra("Panel_Conta/txt_gems"));
 		Assert.Equal(r.gems, Jogo.servidor.Conta(nome).gems);
 	}
 }

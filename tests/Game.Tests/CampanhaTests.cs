@@ -11,12 +11,6 @@ public class CampanhaTests
 	// Every life on the board, the players' and the cards'
 	static string Vidas () { return string.Join(",", Comandos.Ecra().Split('\n').Where(l => l.Contains("Vida")).OrderBy(l => l)); }
 
-	// A text on screen by its parent's and its own name, as `show` lists it
-	static string Ecra (string chave) {
-		string l = Comandos.Ecra().Split('\n').FirstOrDefault(x => x.StartsWith(chave + ": "));
-		return l == null ? null : l.Substring(chave.Length + 2);
-	}
-
 	// From the Menu to the first zone's stage panel, and on to its battle
 	static void Zona0 (Jogo j) {
 		j.Cmd("click Menu Explore");
@@ -37,8 +31,8 @@ public class CampanhaTests
 		Assert.Equal("Start your adventure here!", j.Texto("txt_tut"));
 		j.Cmd("click Menu AbrirPanelExplore");
 		Assert.Equal("0%", j.Texto("txt_estrelasPercent"));
-		Assert.Equal("Unlocks lvl 8", Ecra("trialsObjLocked/txt_locked"));
-		Assert.Equal("Unlocks lvl 5", Ecra("clickerObjLocked/txt_locked"));
+		Assert.Equal("Unlocks lvl 8", Jogo.Ecra("trialsObjLocked/txt_locked"));
+		Assert.Equal("Unlocks lvl 5", Jogo.Ecra("clickerObjLocked/txt_locked"));
 		j.Cmd("click Menu Explore");
 		j.Cmd("wait 1");
 		Assert.Contains("scenes: Explore", j.Cmd("show"));
@@ -63,7 +57,7 @@ public class CampanhaTests
 		j.Cmd("click Explore Lutar");
 		j.Cmd("wait 1");
 		Assert.Contains("scenes: Combate", j.Cmd("show"));
-		Assert.Equal("Elliot", Ecra("Inimigo/txt_Nome"));
+		Assert.Equal("Elliot", Jogo.Ecra("Inimigo/txt_Nome"));
 		Assert.Equal(9, Jogo.servidor.Conta(nome).energias);
 	}
 
@@ -121,16 +115,14 @@ public class CampanhaTests
 		j.Cmd("click Combate Resume");
 		j.Cmd("wait 1");
 		Assert.Null(j.Texto("txt_surrender"));
-		j.Cmd("click Combate MostrarSurrender");
-		j.Cmd("click Combate Surrender");
-		j.Cmd("wait 12");
+		j.Desistir();
 		Assert.Equal("Defeat", j.Texto("txt_victory"));
 		j.Cmd("tap");
 		j.Cmd("wait 1");
 		Assert.Contains("scenes: Explore", j.Cmd("show"));
 		int xp = Lista_Stages.RewardsXP(0, 0, 0, false) / 10, gold = Lista_Stages.RewardsGold(0, 0, 0, false) / 10;
-		Assert.Equal(xp + "/100", Ecra("Panel_Conta/txt_xp"));
-		Assert.Equal(gold + "", Ecra("Panel_Conta/txt_gold"));
+		Assert.Equal(xp + "/100", Jogo.Ecra("Panel_Conta/txt_xp"));
+		Assert.Equal(gold + "", Jogo.Ecra("Panel_Conta/txt_gold"));
 		Assert.Equal(xp, Jogo.servidor.Conta(nome).xp);
 		Assert.Equal(gold, Jogo.servidor.Conta(nome).gold);
 		Assert.Equal("0/9", j.Texto("txt_estrelas"));
@@ -145,8 +137,8 @@ public class CampanhaTests
 		j.Cmd("click Combate MostrarPrefil false");
 		Assert.Null(j.Texto("txt_winRate"));
 		j.Cmd("click Combate MostrarPrefil true");
-		Assert.Equal(nome, Ecra("Panel_Perfil/txt_nome"));
-		Assert.Equal("1", Ecra("Panel_Perfil/txt_nivel"));
+		Assert.Equal(nome, Jogo.Ecra("Panel_Perfil/txt_nome"));
+		Assert.Equal("1", Jogo.Ecra("Panel_Perfil/txt_nivel"));
 	}
 
 	[Fact]
@@ -162,19 +154,19 @@ public class CampanhaTests
 		j.Cmd("click Combate Auto");
 		j.Cmd("wait 40");
 		Assert.Equal("Victory!", j.Texto("txt_victory"));
-		Assert.Equal(Conta.RecompensaGold(10) + "", Ecra("Panel_LevelUp/txt_gold"));
-		Assert.Equal(Conta.RecompensaGems(10) + "", Ecra("Panel_LevelUp/txt_gems"));
-		Assert.Equal("+185", Ecra("Panel_LevelUp/txt_vida"));
+		Assert.Equal(Conta.RecompensaGold(10) + "", Jogo.Ecra("Panel_LevelUp/txt_gold"));
+		Assert.Equal(Conta.RecompensaGems(10) + "", Jogo.Ecra("Panel_LevelUp/txt_gems"));
+		Assert.Equal("+185", Jogo.Ecra("Panel_LevelUp/txt_vida"));
 		j.Cmd("tap");
 		j.Cmd("wait 10");
 		j.Cmd("tap");
 		j.Cmd("wait 1");
-		Assert.Equal("Fire11 Card", Ecra("Item(Clone)/txt_nome"));
+		Assert.Equal("Fire11 Card", Jogo.Ecra("Item(Clone)/txt_nome"));
 		j.Cmd("click Panel_New_Item Continuar");
 		j.Cmd("click Item_Reward_Script#0 Clicar");
 		j.Cmd("click Panel_New_Item Continuar");
 		j.Cmd("click Item_Reward_Script#1 Clicar");
-		Assert.NotNull(Ecra("Item(Clone)/txt_nome"));
+		Assert.NotNull(Jogo.Ecra("Item(Clone)/txt_nome"));
 		j.Cmd("click Panel_New_Item Continuar");
 		j.Cmd("click Panel_PickRewards Continuar");
 		j.Cmd("wait 1");
@@ -185,8 +177,8 @@ public class CampanhaTests
 		Assert.StartsWith("2-", c.stages);
 		Assert.Equal(3, c.inventory.Split('.').Length - 1);
 		j.Reiniciar();
-		Assert.Equal("11", Ecra("Panel_Conta/txt_nivel"));
-		Assert.Equal(gold + "", Ecra("Panel_Conta/txt_gold"));
+		Assert.Equal("11", Jogo.Ecra("Panel_Conta/txt_nivel"));
+		Assert.Equal(gold + "", Jogo.Ecra("Panel_Conta/txt_gold"));
 		Assert.Null(j.Texto("txt_tut"));
 		Zona0(j);
 		Assert.Equal("Ursa", j.Texto("txt_adversario"));

@@ -205,9 +205,7 @@ public class JogadorTests
 		j.Cmd("click Zona0 Clicar");
 		j.Cmd("click Explore Lutar");
 		j.Cmd("wait 8");
-		j.Cmd("click Combate MostrarSurrender");
-		j.Cmd("click Combate Surrender");
-		j.Cmd("wait 12");
+		j.Desistir();
 		j.Cmd("tap");
 		j.Cmd("wait 1");
 		j.Cmd("click Panel_Conta_UI Back");

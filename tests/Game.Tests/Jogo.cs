@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -37,6 +38,19 @@ public class Jogo : IDisposable
 	}
 
 	public string Texto (string nome) { return Comandos.Texto(nome); }
+
+	// A text on screen by its parent's and its own name, as `show` lists it
+	public static string Ecra (string chave) {
+		string l = Comandos.Ecra().Split('\n').FirstOrDefault(x => x.StartsWith(chave + ": "));
+		return l == null ? null : l.Substring(chave.Length + 2);
+	}
+
+	// Gives up the battle on screen and waits for its end panel
+	public void Desistir () {
+		Cmd("click Combate MostrarSurrender");
+		Cmd("click Combate Surrender");
+		Cmd("wait 12");
+	}
 
 	// A new player registers a name and reaches the Menu.
 	public void Entrar (string nome) {

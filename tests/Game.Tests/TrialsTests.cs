@@ -39,11 +39,6 @@ public class TrialsTests
 		return nome;
 	}
 
-	static string Ecra (string chave) {
-		string l = Comandos.Ecra().Split('\n').FirstOrDefault(x => x.StartsWith(chave + ": "));
-		return l == null ? null : l.Substring(chave.Length + 2);
-	}
-
 	static int Cartas (ContaServidor c) { return c.inventory.Split('.', StringSplitOptions.RemoveEmptyEntries).Length; }
 
 	static void Abrir (Jogo j, string cena) {
@@ -73,7 +68,7 @@ public class TrialsTests
 		Abrir(j, "Trials");
 		j.Cmd("click Trials Lutar");
 		j.Cmd("wait 3");
-		Assert.Equal("Phirillix", Ecra("Inimigo/txt_Nome"));
+		Assert.Equal("Phirillix", Jogo.Ecra("Inimigo/txt_Nome"));
 		Assert.Equal(7, s.energias);
 		j.Cmd("click Combate Auto");
 		j.Cmd("wait 60");
@@ -93,7 +88,7 @@ public class TrialsTests
 		Reiniciar(j, nome);
 		Abrir(j, "Trials");
 		Assert.Equal("Stage <color=#FFEF99FF>2</color>", j.Texto("txt_stage"));
-		Assert.Equal("120", Ecra("Panel_Conta/txt_gold"));
+		Assert.Equal("120", Jogo.Ecra("Panel_Conta/txt_gold"));
 	}
 
 	// Locked below level 8; the masters rotate every 10 stages and every 10th stage gives Valor eggs;
@@ -124,9 +119,7 @@ public class TrialsTests
 		Abrir(j, "Trials");
 		j.Cmd("click Trials Lutar");
 		j.Cmd("wait 3");
-		j.Cmd("click Combate MostrarSurrender");
-		j.Cmd("click Combate Surrender");
-		j.Cmd("wait 12");
+		j.Desistir();
 		Assert.Equal("Defeat", j.Texto("txt_victory"));
 		j.Cmd("tap");
 		j.Cmd("wait 1");
@@ -160,7 +153,7 @@ public class TrialsTests
 			j.Cmd("tap");
 		j.Cmd("wait 1");
 		Assert.Equal("0/100", j.Texto("txt_vida"));
-		Assert.Equal("Fire11 Card", Ecra("Item(Clone)/txt_nome"));
+		Assert.Equal("Fire11 Card", Jogo.Ecra("Item(Clone)/txt_nome"));
 		j.Cmd("click Panel_New_Item Continuar");
 		j.Cmd("wait 1");
 		Assert.Equal("Stage <color=#FFDE99FF>2</color>", j.Texto("txt_kills"));
@@ -181,7 +174,7 @@ public class TrialsTests
 		Abrir(j, "Clicker");
 		Assert.Equal(("0/24", "Refill"), (j.Texto("txt_toques"), j.Texto("txt_refill")));
 		j.Cmd("tap");
-		Assert.Equal("No taps left! Your taps refill every day.", Ecra("Panel_RefillClicker/txt_info"));
+		Assert.Equal("No taps left! Your taps refill every day.", Jogo.Ecra("Panel_RefillClicker/txt_info"));
 		Assert.Equal("100/100", j.Texto("txt_vida"));
 		j.Cmd("click Panel_RefillClicker Fechar");
 		DateTime agora = DateTime.UtcNow;
