@@ -133,12 +133,15 @@ public class CampanhaTests
 		using var j = new Jogo();
 		string nome = Jogo.Nome("Fil");
 		j.Entrar(nome);
+		Jogo.servidor.Conta(nome).stages = "8-" + Jogo.servidor.Conta(nome).stages.Substring(2);
+		j.Reiniciar();
 		Lutar(j);
 		j.Cmd("click Combate MostrarPrefil false");
 		Assert.Null(j.Texto("txt_winRate"));
 		j.Cmd("click Combate MostrarPrefil true");
 		Assert.Equal(nome, Jogo.Ecra("Panel_Perfil/txt_nome"));
 		Assert.Equal("1", Jogo.Ecra("Panel_Perfil/txt_nivel"));
+		Assert.Equal("7", Jogo.Ecra("Panel_Perfil/txt_estrelas"));
 	}
 
 	[Fact]

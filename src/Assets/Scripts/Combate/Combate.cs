@@ -101,6 +101,7 @@ public class Combate : MonoBehaviour
 
         canvas = GameObject.Find("Canvas").GetComponent<Canvas>();
         Conta.conta.Jogador.Vida = Conta.conta.Jogador.GetVidaTrait(false);
+        Conta.conta.Jogador.Estrelas = Conta.conta.GetEstrelas();
         Lista_Stages.adversario.Vida = Lista_Stages.adversario.GetVidaTrait(false);
         Jogador jog1 = new Jogador(Conta.conta.Jogador);
         Jogador jog2 = new Jogador(Lista_Stages.adversario);
