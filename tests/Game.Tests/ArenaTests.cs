@@ -88,10 +88,14 @@ public class ArenaTests
 	public void J25_DerrotaRankedTiraTrofeusDa2TokensEVoltaAArena () {
 		string bob = Jogo.Nome("Bob"), ana = Jogo.Nome("Ana");
 		Post("RegistarNome.php", ("username", bob));
-		Jogo.servidor.Conta(bob).trofeusPvp = 3010;
+		ContaServidor b = Jogo.servidor.Conta(bob);
+		(b.trofeusPvp, b.winsPvp, b.jogosPvp, b.stages, b.talents) = (3010, 1, 2, "6-" + b.stages.Substring(2), "1-life_boost-2-.");
 		using Jogo j = Arena(ana, 3000);
 		j.Cmd("click Arena_Script Lutar");
 		j.Cmd("wait 5");
+		j.Cmd("click Combate MostrarPrefil false");
+		Assert.Equal("5 1 50% 104", string.Join(" ", new[] { "estrelas", "wins", "winRate", "vida" }.Select(t => Jogo.Ecra("Panel_Perfil/txt_" + t))));
+		j.Cmd("click Panel_Perfil Fechar");
 		j.Desistir();
 		Assert.Equal("2", Jogo.Ecra("Panel_Victory/txt_tokens"));
 		int perdidos = int.Parse(Jogo.Ecra("Panel_Victory/txt_trofeus"));
@@ -103,7 +107,7 @@ public class ArenaTests
 		Assert.Equal((3000 + perdidos, 2, 0, 1), (a.trofeusPvp, a.tokensPvp, a.winsPvp, a.jogosPvp));
 		Assert.Equal("2", Jogo.Ecra("obj_currency/txt_currency"));
 		Assert.Equal("You Lost", Jogo.Ecra("BattleLog(Clone)/txt_win"));
-		Assert.Equal(1, Jogo.servidor.Conta(bob).winsPvp);
+		Assert.Equal(2, b.winsPvp);
 	}
 
 	[Fact]

@@ -13,6 +13,7 @@ public class Arena_Script : MonoBehaviour {
 	public Text txt_energias;
 	public Text txt_nomes;
 	public Text txt_ranks;
+	public Jogador adversario;
 
 	void Start () {
 		arena = this;
@@ -90,23 +91,21 @@ public class Arena_Script : MonoBehaviour {
 		}
 
 		Dados d = (Dados)o;
-		Jogador adversario = new Jogador ();
+		adversario = new Jogador ();
 		adversario.Nome = d.dados [0, 0];
 		adversario.Nivel = int.Parse (d.dados [0, 1]);
 		adversario.TrofeusPvp = int.Parse (d.dados [0, 2]);
 		adversario.Rank = int.Parse (d.dados [0, 3]);
 		adversario.facebook_id = d.dados [0, 4];
-		adversario.Vida = adversario.GetVidaTrait (false);
 
-		for (int i = 1; i < d.x_size; i++) {
-			Carta c = new Carta (Lista_Cartas.cartas [int.Parse (d.dados [i, 0])], true, adversario);
-			c.Xp = int.Parse (d.dados [i, 1]);
-			c.Upgrades = int.Parse (d.dados [i, 2]);
-			c = Carta.CalcularNivelXpCarta (c);
-			c = Carta.CalcularStatsCarta (c);
-			adversario.deck.AdicionarCarta (c);
-		}
+		WWWForm form = new WWWForm ();
+		form.AddField ("username", adversario.Nome);
+		Server_Script.server.SetDados (new Pedido (Server_Script.GetJogadorProfileURL, form, this, "ReceberPerfilAdversario", "Error Finding Opponent", true));
+	}
 
+	// His wins, stars, talents, life and deck, as a battle log's profile fills them
+	public void ReceberPerfilAdversario (Dados d) {
+		Panel_BattleLog.PreencherPerfil (adversario, d);
 		Lista_Stages.lista_stages.pvp = true;
 		Lista_Stages.lista_stages.friendly = false;
 		Lista_Stages.lista_stages.trials = false;

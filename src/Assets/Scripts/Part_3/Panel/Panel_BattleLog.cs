@@ -164,7 +164,7 @@ public class Panel_BattleLog : MonoBehaviour
         Server_Script.server.SetDados(pedido);
     }
 
-    public void ReceberJogadorPerfil(Dados d)
+    public static void PreencherPerfil(Jogador jogador, Dados d)
     {
         string[,] s = d.dados;
 
@@ -210,6 +210,11 @@ public class Panel_BattleLog : MonoBehaviour
                 jogador.deck.AdicionarCarta(carta);
             }
         }
+    }
+
+    public void ReceberJogadorPerfil(Dados d)
+    {
+        PreencherPerfil(jogador, d);
 
         if (jogador.facebook_id != string.Empty && jogador.facebook_id != "0")
         {
