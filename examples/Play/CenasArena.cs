@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public static partial class Cenas
 {
-	// Arena: the player's trophies, rank and PvP energies, the top players, the fight button and the battle logs
+	// Arena: the player's trophies, rank and PvP energies, the top players, the fight button, the battle logs and the search by name (its chain after the rows, so Panel_BattleLog#0 is the first row)
 	static void Arena () {
 		Camara();
 		Arena_Script a = Add<Arena_Script>("Arena");
@@ -16,6 +16,7 @@ public static partial class Cenas
 		GameObject p = Player.Prefab("BattleLog");
 		p.AddComponent<Panel_BattleLog>();
 		logs.prefab_battleLog = p;
+		a.panel_procura = Add<Panel_BattleLog>("Panel_Procura");
 	}
 
 	// The Arena's pop-ups kept in Splash: the labels of the profile, the season result and the PvP energy refill (the VS panel needs only its own fields)

@@ -144,6 +144,14 @@ public class ArenaTests
 		Assert.Equal("25", Jogo.Ecra("Panel_Perfil/txt_trofeus"));
 		Assert.Equal("100%", Jogo.Ecra("Panel_Perfil/txt_winRate"));
 		Assert.Equal("Friendly Duel", Jogo.Ecra("btn_duelo/txt_duelo"));
+		j.Cmd("click Panel_Perfil Fechar");
+		j.Cmd("type input_procurar " + bob + "x");
+		j.Cmd("click Arena_Script Procurar");
+		Assert.Equal("Player not found.", Jogo.Ecra("Arena/txt_procurar"));
+		Assert.Null(Jogo.Ecra("Panel_Perfil/txt_nome"));
+		j.Cmd("type input_procurar " + bob);
+		j.Cmd("click Arena_Script Procurar");
+		Assert.Equal(bob, Jogo.Ecra("Panel_Perfil/txt_nome"));
 		j.Cmd("click Panel_Perfil Duelo");
 		j.Cmd("wait 5");
 		Assert.Equal(bob, Jogo.Ecra("Inimigo/txt_Nome"));

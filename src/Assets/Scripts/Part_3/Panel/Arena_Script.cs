@@ -13,6 +13,9 @@ public class Arena_Script : MonoBehaviour {
 	public Text txt_energias;
 	public Text txt_nomes;
 	public Text txt_ranks;
+	public InputField input_procurar;
+	public Text txt_procurar;
+	public Panel_BattleLog panel_procura;
 	public Jogador adversario;
 
 	void Start () {
@@ -110,6 +113,20 @@ public class Arena_Script : MonoBehaviour {
 		Lista_Stages.lista_stages.friendly = false;
 		Lista_Stages.lista_stages.trials = false;
 		UI_Manager.ui_manager.SetPainelVS (Conta.conta.Jogador, adversario);
+	}
+
+	// A player found by name opens his profile through the battle log's chain
+	public void Procurar () {
+		panel_procura.nome_outro = input_procurar.text;
+		WWWForm form = new WWWForm ();
+		form.AddField ("username", input_procurar.text);
+		Server_Script.server.SetDados (new Pedido (Server_Script.GetJogadorPvpURL, form, this, "ReceberProcura", "", true));
+	}
+
+	public void ReceberProcura (object o) {
+		txt_procurar.text = o is bool ? Lingua.lingua.GetString ("playerNotFound", "Player not found.") : string.Empty;
+		if (o is Dados)
+			panel_procura.ReceberJogadorStats ((Dados)o);
 	}
 
 	public void TestarFimTorneio () {
