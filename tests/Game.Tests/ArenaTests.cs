@@ -54,6 +54,7 @@ public class ArenaTests
 		Jogo.servidor.Conta(bob).trofeusPvp = 5020;
 		using Jogo j = Arena(ana, 5000);
 		j.Cmd("click Arena_Script Lutar");
+		j.Cmd("wait 1");
 		Assert.Equal("9/10", j.Texto("txt_energias"));
 		Assert.Equal(bob, Jogo.Ecra("Panel_VS/txt_nome2"));
 		Assert.Equal("5020", Jogo.Ecra("Panel_VS/txt_trofeus2"));
