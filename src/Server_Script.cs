@@ -233,7 +233,8 @@ public class Server_Script : MonoBehaviour
         if (hs_post.text.Trim() == "failed")
         {
             base.CancelInvoke("Enviar");
-            this.pedido_atual.script.SendMessage(this.pedido_atual.function, true);
+            if (this.pedido_atual.script != null && this.pedido_atual.function != string.Empty)
+                this.pedido_atual.script.SendMessage(this.pedido_atual.function, true);
             this.loading = false;
             if (this.Panel_Loading != null)
             {
