@@ -66,6 +66,8 @@ public class Facebook_Script : MonoBehaviour {
 
 	void Entrar (string nome) {
 		Server_Script.server.username = nome;
+		if (mudarConta)
+			Conta.conta.SetDefault ();
 		mudarConta = false;
 		panel_login.SetActive (false);
 		SceneManager.LoadScene ("Menu");
@@ -106,7 +108,9 @@ public class Facebook_Script : MonoBehaviour {
 		}
 	}
 
-	public void FacebookGuardado () {
+	public void FacebookGuardado (bool falhou) {
+		if (falhou)
+			return;
 		Conta.conta.Facebook_id = facebook_id;
 		Conta.conta.StartCoroutine ("GetFBProfilePicture");
 	}
