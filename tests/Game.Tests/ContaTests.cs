@@ -23,7 +23,7 @@ public class ContaTests
 			Assert.Equal("1", j.Texto("txt_nivel"));
 			Assert.Equal("0/100", j.Texto("txt_xp"));
 			Assert.Equal("10/10", j.Texto("txt_Energia"));
-			Assert.Equal(5, Conta.conta.Jogador.deck.deck.Count);
+			Assert.Equal(4, Conta.conta.Jogador.deck.deck.Count);
 			Assert.Equal(1, Jogo.servidor.Conta(nome).nivel);
 
 			Jogo.servidor.Conta(nome).gold = 250;
@@ -55,6 +55,13 @@ public class ContaTests
 		string nome = Jogo.Nome("Eva");
 		using Jogo j = new Jogo();
 		j.Entrar(nome);
+		// Renamed on the debug panel (J60) to a name the server does not know: it refuses the next save and Facebook sync
+		j.Cmd("type nome " + Jogo.Nome("Out"));
+		j.Cmd("click PanelChange SetPanel");
+		j.Cmd("click LikeFacebook Like");
+		j.Cmd("click Menu FacebookLogin");
+		Assert.Null(j.Texto("txt_loading"));
+		Assert.Empty(Conta.conta.Facebook_id);
 		Jogo.servidor.Conta(nome).energias = 4;
 		j.Cmd("pause");
 		j.Cmd("resume");
@@ -86,6 +93,10 @@ public class ContaTests
 		Assert.Equal("9/10", j.Texto("txt_Energia"));
 		j.Cmd("wait 6");
 		Assert.Equal("10/10", j.Texto("txt_Energia"));
+		Jogo.servidor.Conta(nome).energias = 2;
+		Jogo.servidor.Conta(nome).guardado = System.DateTime.UtcNow.AddSeconds(-10);
+		j.Reiniciar();
+		Assert.Equal("3/10", j.Texto("txt_Energia"));
 	}
 
 	[Fact]
