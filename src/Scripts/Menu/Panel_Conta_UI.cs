@@ -15,7 +15,7 @@ public class Panel_Conta_UI : MonoBehaviour {
 	public Image barra_xp;
 	public Image img_currency;
 
-	public Text txt_Nome;
+	public Text txt_username;
 	public Text txt_nivel;
 	public Text txt_xp;
 	public Text txt_gold;
@@ -35,7 +35,7 @@ public class Panel_Conta_UI : MonoBehaviour {
 	public void AtualizarTextos()
 	{
 		Conta c = Conta.conta;
-		txt_Nome.text = c.Nome;
+		txt_username.text = c.Nome;
 		txt_nivel.text = c.Nivel + string.Empty;
 		txt_xp.text = c.Xp + "/" + c.XpMax;
 		barra_xp.fillAmount = (float)c.Xp / (float)c.XpMax;
