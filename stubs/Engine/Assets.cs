@@ -85,7 +85,6 @@ namespace UnityEngine
 		internal static void Recarregar() { valores = null; }
 		public static bool HasKey(string key) { return V.ContainsKey(key); }
 		public static void DeleteKey(string key) { V.Remove(key); Save(); }
-		public static void DeleteAll() { V.Clear(); Save(); }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { string v; return V.TryGetValue(key, out v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { V[key] = value; Save(); }

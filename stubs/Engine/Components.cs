@@ -10,17 +10,16 @@ namespace UnityEngine
 		public float normalizedTime;
 	}
 
-	// Records the state played; there are no clips, so a state lasts one second.
+	// Times the state played; there are no clips, so a state lasts one second.
 	public class Animator : Behaviour
 	{
 		public float speed = 1f;
 		public AnimatorUpdateMode updateMode;
-		public string estado = "";
 		float inicio, desvio;
 
 		float Agora { get { return updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledTime : Time.time; } }
 		public void Play(string stateName) { Play(stateName, -1, 0f); }
-		public void Play(string stateName, int layer, float normalizedTime) { estado = stateName; inicio = Agora; desvio = float.IsInfinity(normalizedTime) ? 0 : normalizedTime; }
+		public void Play(string stateName, int layer, float normalizedTime) { inicio = Agora; desvio = float.IsInfinity(normalizedTime) ? 0 : normalizedTime; }
 		public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }
 		public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName); }
 		public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { Play(stateName, layer, normalizedTime); }
@@ -34,8 +33,7 @@ namespace UnityEngine
 		public float volume = 1f, pitch = 1f;
 		bool tocando;
 		public bool isPlaying { get { return tocando && isActiveAndEnabled; } private set { tocando = value; } }
-		public int vezesTocado;
-		public void Play() { if (!isActiveAndEnabled) return; isPlaying = true; vezesTocado++; }
+		public void Play() { if (!isActiveAndEnabled) return; isPlaying = true; }
 		public void PlayDelayed(float delay) { Play(); }
 		public void Pause() { isPlaying = false; }
 		public void UnPause() { isPlaying = true; }
@@ -137,7 +135,7 @@ namespace UnityEngine.UI
 
 	public class Slider : Selectable
 	{
-		public float minValue, maxValue = 1f, value;
+		public float maxValue = 1f, value;
 	}
 
 	public class InputField : Selectable

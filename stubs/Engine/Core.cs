@@ -176,8 +176,6 @@ namespace UnityEngine
 
 		public Transform parent { get { return pai; } set { SetParent(value, true); } }
 		public Transform root { get { Transform t = this; while (t.pai != null) t = t.pai; return t; } }
-		public int childCount { get { return filhos.Count; } }
-		public Transform GetChild(int i) { return filhos[i]; }
 		public Transform Find(string n) { return filhos.FirstOrDefault(f => f.name == n); }
 		public IEnumerator GetEnumerator() { return filhos.ToList().GetEnumerator(); }
 
@@ -276,7 +274,6 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) { chamadas.Add(new KeyValuePair<string, float>(methodName, Time.time + time)); }
 		public void CancelInvoke() { chamadas.Clear(); }
 		public void CancelInvoke(string methodName) { chamadas.RemoveAll(c => c.Key == methodName); }
-		public bool IsInvoking(string methodName) { return chamadas.Any(c => c.Key == methodName); }
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)

@@ -414,7 +414,6 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float deltaTime, unscaledDeltaTime, time, unscaledTime;
 		public static float fixedDeltaTime = 0.02f;
-		public static int frameCount { get { return Player.quadro; } }
 		internal static void Avancar(float dt) { unscaledDeltaTime = dt; deltaTime = dt * timeScale; time += deltaTime; unscaledTime += dt; }
 		internal static void Reset() { timeScale = 1f; deltaTime = unscaledDeltaTime = time = unscaledTime = 0f; }
 	}
@@ -464,7 +463,6 @@ namespace UnityEngine.SceneManagement
 		internal Cena c;
 		public string name { get { return c?.nome; } }
 		public bool isLoaded { get { return c != null && c.carregada; } }
-		public bool IsValid() { return c != null; }
 	}
 
 	public static class SceneManager

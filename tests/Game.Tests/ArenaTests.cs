@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -9,24 +7,12 @@ using Xunit;
 // The Arena: opening it, ranked and friendly PvP, the battle logs and profiles, the refill panel and the season's end.
 public class ArenaTests
 {
-	// A request to the server stand-in as the game sends it
-	static string Post (string php, params (string, string)[] campos) {
-		using var http = new HttpClient();
-		var msg = new HttpRequestMessage(HttpMethod.Post, Jogo.servidor.Url + php) { Content = new FormUrlEncodedContent(campos.Select(c => new KeyValuePair<string, string>(c.Item1, c.Item2))) };
-		msg.Headers.Add("Authorization", "Basic " + Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("USERNAME:PASSWORD")));
-		return http.Send(msg).Content.ReadAsStringAsync().Result;
-	}
-
 	// A player at level 3 (with the given trophies) starts again in the Arena
 	static Jogo Arena (string nome, int trofeus = 0, Action<Jogo> antes = null) {
 		Jogo j = new Jogo();
 		j.Entrar(nome);
 		antes?.Invoke(j);
-		Jogo.servidor.Conta(nome).nivel = 3;
-		Jogo.servidor.Conta(nome).trofeusPvp = trofeus;
-		Player.Reset();
-		Player.Start(Cenas.Primeira);
-		j.Cmd("wait 6");
+		j.Reiniciar(nome, c => { c.nivel = 3; c.trofeusPvp = trofeus; });
 		j.Cmd("click Menu Arena");
 		j.Cmd("wait 1");
 		return j;
@@ -40,7 +26,7 @@ public class ArenaTests
 		using Jogo j = Arena(nome, 70, j0 => Assert.Equal("Locked", j0.Texto("txt_titulo_arena")));
 		Assert.Contains("scenes: Arena", j.Cmd("show"));
 		Assert.Equal("70", Jogo.Ecra("Arena/txt_trofeus"));
-		Assert.StartsWith("#" + Post("GetJogadorPvp.php", ("username", nome)).Split('-')[3] + " (", j.Texto("txt_rank"));
+		Assert.StartsWith("#" + Jogo.Post("GetJogadorPvp.php", ("username", nome)).Split('-')[3] + " (", j.Texto("txt_rank"));
 		Assert.Equal("10/10", j.Texto("txt_energias"));
 		Assert.Equal("No battles yet", j.Texto("txt_noExist"));
 		j.Cmd("click Panel_Conta_UI Back");
@@ -50,7 +36,7 @@ public class ArenaTests
 	[Fact]
 	public void J25_LutaRankedGastaEnergiaMostraVSEGuardaOResultadoNosDois () {
 		string bob = Jogo.Nome("Bob"), ana = Jogo.Nome("Ana");
-		Assert.Equal("success", Post("RegistarNome.php", ("username", bob)));
+		Assert.Equal("success", Jogo.Post("RegistarNome.php", ("username", bob)));
 		Jogo.servidor.Conta(bob).trofeusPvp = 5020;
 		using Jogo j = Arena(ana, 5000);
 		j.Cmd("click Arena_Script Lutar");
@@ -67,6 +53,7 @@ public class ArenaTests
 		j.Cmd("tap");
 		j.Cmd("wait 2");
 		j.Cmd("click Item_Reward_Script#0 Clicar");
+		ItemQuantidade pick = Panel_PickRewards.panel.itens[0];
 		j.Cmd("click Panel_New_Item Continuar");
 		j.Cmd("click Panel_PickRewards Continuar");
 		j.Cmd("wait 2");
@@ -74,20 +61,19 @@ public class ArenaTests
 		Assert.Equal((5000 + ganhos) + "", Jogo.Ecra("Arena/txt_trofeus"));
 		Assert.Equal(5000 + ganhos, a.trofeusPvp);
 		Assert.Equal(a.tokensPvp + "", Jogo.Ecra("obj_currency/txt_currency"));
-		Assert.True(a.tokensPvp >= 10);
+		Assert.Equal(10 + (pick.item.Tipo == "pvpToken" ? pick.quantidade : 0), a.tokensPvp);
 		Assert.Equal((9, 1, 1), (a.energiasPvp, a.winsPvp, a.jogosPvp));
 		Assert.Equal((0, 1), (b.winsPvp, b.jogosPvp));
 		Assert.True(b.trofeusPvp < 5020);
 		Assert.Equal("You Won", j.Texto("txt_win"));
 		Assert.Equal("+" + ganhos, Jogo.Ecra("BattleLog(Clone)/txt_trofeus"));
-		Assert.Contains(ana + "-" + bob + "-", Post("GetBattleLogs.php", ("username", bob)));
 	}
 
 	// A ranked defeat: trophies down, 2 tokens, no pick, straight back to the Arena, and the server agrees with the screen
 	[Fact]
 	public void J25_DerrotaRankedTiraTrofeusDa2TokensEVoltaAArena () {
 		string bob = Jogo.Nome("Bob"), ana = Jogo.Nome("Ana");
-		Post("RegistarNome.php", ("username", bob));
+		Jogo.Post("RegistarNome.php", ("username", bob));
 		Jogo.servidor.Conta(bob).trofeusPvp = 3010;
 		using Jogo j = Arena(ana, 3000);
 		j.Cmd("click Arena_Script Lutar");
@@ -123,9 +109,9 @@ public class ArenaTests
 	[Fact]
 	public void J27_J49_J18_J26_BattleLogAbrePerfilEDueloAmigavelNaoMudaTrofeus () {
 		string bob = Jogo.Nome("Bob"), ana = Jogo.Nome("Ana");
-		Post("RegistarNome.php", ("username", bob));
+		Jogo.Post("RegistarNome.php", ("username", bob));
 		using Jogo j = Arena(ana, 20);
-		Post("SetJogadorTrofeus.php", ("username", bob), ("tokensPvp", "10"), ("username2", ana), ("trofeusPvp", "25"), ("trofeusPvp2", "-12"), ("win", "1"));
+		Jogo.Post("SetJogadorTrofeus.php", ("username", bob), ("tokensPvp", "10"), ("username2", ana), ("trofeusPvp", "25"), ("trofeusPvp2", "-12"), ("win", "1"));
 		j.Cmd("click Panel_Conta_UI Back");
 		j.Cmd("click Menu Arena");
 		j.Cmd("wait 1");

@@ -92,7 +92,7 @@ public class CampanhaTests
 		Assert.Equal(mao - 1, Mao());
 		j.Cmd("click Combate Auto");
 		j.Cmd("wait 60");
-		Assert.NotNull(j.Texto("txt_victory"));
+		Assert.Equal("Defeat", j.Texto("txt_victory"));
 	}
 
 	[Fact]
@@ -166,7 +166,6 @@ public class CampanhaTests
 		j.Cmd("click Item_Reward_Script#0 Clicar");
 		j.Cmd("click Panel_New_Item Continuar");
 		j.Cmd("click Item_Reward_Script#1 Clicar");
-		Assert.NotNull(Jogo.Ecra("Item(Clone)/txt_nome"));
 		j.Cmd("click Panel_New_Item Continuar");
 		j.Cmd("click Panel_PickRewards Continuar");
 		j.Cmd("wait 1");

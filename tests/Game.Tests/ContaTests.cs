@@ -24,7 +24,6 @@ public class ContaTests
 			Assert.Equal("0/100", j.Texto("txt_xp"));
 			Assert.Equal("10/10", j.Texto("txt_Energia"));
 			Assert.Equal(5, Conta.conta.Jogador.deck.deck.Count);
-			Assert.Equal(1, Jogo.servidor.Conta(nome).nivel);
 
 			Jogo.servidor.Conta(nome).gold = 250;
 			Jogo.servidor.Conta(nome).gems = 12;

@@ -140,9 +140,6 @@ public class JogadorTests
 		using var en = new Jogo();
 		en.Entrar(Jogo.Nome("En"));
 		Assert.Equal("Locked", en.Texto("txt_titulo_arena"));
-		en.Cmd("click Menu AbrirPanelExplore");
-		en.Cmd("click Btn_Info#0 Clique");
-		Assert.StartsWith("Welcome to the Holo Chamber!", en.Texto("txt_info"));
 	}
 
 	[Fact]

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -60,11 +62,28 @@ public class Jogo : IDisposable
 		Cmd("wait 1");
 	}
 
-	// The game started again on the same device: the same player logs in.
-	public void Reiniciar () {
+	// A player registers, the server gives it what the test needs, and the game starts again to load it.
+	public static Jogo Comecar (string nome, Action<ContaServidor> dar) {
+		Jogo j = new Jogo();
+		j.Entrar(nome);
+		j.Reiniciar(nome, dar);
+		return j;
+	}
+
+	// The game started again on the same device: the same player logs in, after the server gives it what dar sets.
+	public void Reiniciar (string nome = null, Action<ContaServidor> dar = null) {
+		dar?.Invoke(servidor.Conta(nome));
 		Player.Reset();
 		Player.Start(Cenas.Primeira);
 		Cmd("wait 6");
+	}
+
+	// A request to the server stand-in as the game sends it
+	public static string Post (string php, params (string, string)[] campos) {
+		using var http = new HttpClient();
+		var msg = new HttpRequestMessage(HttpMethod.Post, servidor.Url + php) { Content = new FormUrlEncodedContent(campos.Select(c => new KeyValuePair<string, string>(c.Item1, c.Item2))) };
+		msg.Headers.Add("Authorization", "Basic " + Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("USERNAME:PASSWORD")));
+		return http.Send(msg).Content.ReadAsStringAsync().Result;
 	}
 
 	public static string Nome (string prefixo) { return prefixo + Guid.NewGuid().ToString("N").Substring(0, 8); }

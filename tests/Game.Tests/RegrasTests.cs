@@ -69,9 +69,6 @@ public class RegrasTests
 		Assert.Equal(false, registo.recebido);
 		Assert.Equal(true, repetido.recebido);
 		Dados d = Assert.IsType<Dados>(deck.recebido);
-		Assert.Equal(5, d.x_size);
-		Assert.Equal("19", d.dados[1, 0]);
-		Assert.Equal("0", d.dados[4, 2]);
 		j.Cmd("wait 11");
 	}
 

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Text;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -14,27 +11,10 @@ public class TrialsTests
 	// Four- and five-star cards that beat the first masters
 	const string DeckForte = "17-0-0-.18-0-0-.34-0-0-.35-0-0-.36-0-0-.";
 
-	// A player registers, the server gives it what the test needs, and the game starts again to load it.
-	static Jogo Comecar (string nome, Action<ContaServidor> dar) {
-		Jogo j = new Jogo();
-		j.Entrar(nome);
-		Reiniciar(j, nome, dar);
-		return j;
-	}
-
-	static void Reiniciar (Jogo j, string nome, Action<ContaServidor> dar = null) {
-		dar?.Invoke(Jogo.servidor.Conta(nome));
-		Player.Reset();
-		Player.Start(Cenas.Primeira);
-		j.Cmd("wait 6");
-	}
-
 	// Another player, registered as the game does, with a score for the top 10
 	static string Rival (Action<ContaServidor> dar) {
 		string nome = Jogo.Nome("Rival");
-		using var h = new HttpClient();
-		h.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.ASCII.GetBytes("USERNAME:PASSWORD")));
-		Assert.Equal("success", h.PostAsync(Jogo.servidor.Url + "RegistarNome.php", new FormUrlEncodedContent(new Dictionary<string, string> { { "username", nome } })).Result.Content.ReadAsStringAsync().Result);
+		Assert.Equal("success", Jogo.Post("RegistarNome.php", ("username", nome)));
 		dar(Jogo.servidor.Conta(nome));
 		return nome;
 	}
@@ -50,7 +30,7 @@ public class TrialsTests
 	public void J19_TrialsMostraMestreCustoPoderETop10 () {
 		string rival = Rival(c => c.trials = 10000);
 		string nome = Jogo.Nome("Tia");
-		using Jogo j = Comecar(nome, c => c.nivel = 8);
+		using Jogo j = Jogo.Comecar(nome, c => c.nivel = 8);
 		Abrir(j, "Trials");
 		Assert.StartsWith("scenes: Trials\n", j.Cmd("show"));
 		Assert.Equal("Stage <color=#FFEF99FF>1</color>", j.Texto("txt_stage"));
@@ -63,7 +43,7 @@ public class TrialsTests
 	[Fact]
 	public void J20_VitoriaNoTrialPagaEnergiaDaOvosESobeOStage () {
 		string nome = Jogo.Nome("Tom");
-		using Jogo j = Comecar(nome, c => { c.nivel = 8; c.deck = DeckForte; });
+		using Jogo j = Jogo.Comecar(nome, c => { c.nivel = 8; c.deck = DeckForte; });
 		ContaServidor s = Jogo.servidor.Conta(nome);
 		Abrir(j, "Trials");
 		j.Cmd("click Trials Lutar");
@@ -85,7 +65,7 @@ public class TrialsTests
 		Assert.Equal("1320", j.Texto("txt_power"));
 		Assert.Contains("<color=#33ff33>" + nome + "</color>", j.Texto("txt_nomes"));
 		Assert.Equal((1, 100, 120, 7, cartas), (s.trials, s.xp, s.gold, s.energias, Cartas(s)));
-		Reiniciar(j, nome);
+		j.Reiniciar();
 		Abrir(j, "Trials");
 		Assert.Equal("Stage <color=#FFEF99FF>2</color>", j.Texto("txt_stage"));
 		Assert.Equal("120", Jogo.Ecra("Panel_Conta/txt_gold"));
@@ -96,18 +76,18 @@ public class TrialsTests
 	[Fact]
 	public void TrialsBloqueioMestresRecusasEDerrota () {
 		string nome = Jogo.Nome("Teo");
-		using Jogo j = Comecar(nome, c => c.nivel = 7);
+		using Jogo j = Jogo.Comecar(nome, c => c.nivel = 7);
 		Abrir(j, "Trials");
 		Assert.StartsWith("scenes: Menu\n", j.Cmd("show"));
 		ContaServidor s = Jogo.servidor.Conta(nome);
-		Reiniciar(j, nome, c => { c.nivel = 8; c.trials = 9; c.energias = 2; });
+		j.Reiniciar(nome, c => { c.nivel = 8; c.trials = 9; c.energias = 2; });
 		Abrir(j, "Trials");
 		Assert.Equal(("Stage <color=#FFEF99FF>10</color>", "Phirillix", "Valor Eggs"), (j.Texto("txt_stage"), j.Texto("txt_master"), j.Texto("txt_egg")));
 		j.Cmd("click Trials Lutar");
 		j.Cmd("wait 1");
 		Assert.Equal("Not enough Energy!", j.Texto("txt_info"));
 		Assert.StartsWith("scenes: Trials\n", j.Cmd("show"));
-		Reiniciar(j, nome, c => { c.trials = 10; c.energias = 10; c.inventory = string.Concat(Enumerable.Repeat("0-0-0-.", 100)); });
+		j.Reiniciar(nome, c => { c.trials = 10; c.energias = 10; c.inventory = string.Concat(Enumerable.Repeat("0-0-0-.", 100)); });
 		Abrir(j, "Trials");
 		Assert.Equal(("Dractic", "Holo Eggs", "2400"), (j.Texto("txt_master"), j.Texto("txt_egg"), j.Texto("txt_power")));
 		j.Cmd("click Trials Lutar");
@@ -115,7 +95,7 @@ public class TrialsTests
 		Assert.NotNull(GameObject.Find("Panel_InventoryFull"));
 		Assert.StartsWith("scenes: Trials\n", j.Cmd("show"));
 		Assert.Equal(10, s.energias);
-		Reiniciar(j, nome, c => c.inventory = "");
+		j.Reiniciar(nome, c => c.inventory = "");
 		Abrir(j, "Trials");
 		j.Cmd("click Trials Lutar");
 		j.Cmd("wait 3");
@@ -130,7 +110,7 @@ public class TrialsTests
 	[Fact]
 	public void J21_HoloChamberMostraMonstroDanoToquesETop10 () {
 		string rival = Rival(c => c.clicker_kills = 10000);
-		using Jogo j = Comecar(Jogo.Nome("Hugo"), c => c.nivel = 5);
+		using Jogo j = Jogo.Comecar(Jogo.Nome("Hugo"), c => c.nivel = 5);
 		Abrir(j, "Clicker");
 		Assert.StartsWith("scenes: Clicker\n", j.Cmd("show"));
 		Assert.Equal(("100/100", "20/24", "Stage <color=#FFDE99FF>1</color>", "Flamy", "17"), (j.Texto("txt_vida"), j.Texto("txt_toques"), j.Texto("txt_kills"), j.Texto("txt_nome"), j.Texto("txt_damage")));
@@ -142,7 +122,7 @@ public class TrialsTests
 	[Fact]
 	public void J22_ToquesDaoRecompensaEMatarDaACartaEONovoMonstro () {
 		string nome = Jogo.Nome("Iva");
-		using Jogo j = Comecar(nome, c => c.nivel = 5);
+		using Jogo j = Jogo.Comecar(nome, c => c.nivel = 5);
 		ContaServidor s = Jogo.servidor.Conta(nome);
 		Abrir(j, "Clicker");
 		j.Cmd("tap");
@@ -161,7 +141,7 @@ public class TrialsTests
 		Assert.Contains("<color=#33ff33>" + nome + "</color>", j.Texto("txt_nomes"));
 		Assert.Equal((1, 14, "0-0-0-."), (s.clicker_kills, s.clicker_toques, s.inventory));
 		Assert.EndsWith("-108-.", s.clicker);
-		Reiniciar(j, nome);
+		j.Reiniciar();
 		Abrir(j, "Clicker");
 		Assert.Equal(("Stage <color=#FFDE99FF>2</color>", "14/24", "108/108"), (j.Texto("txt_kills"), j.Texto("txt_toques"), j.Texto("txt_vida")));
 	}
@@ -169,7 +149,7 @@ public class TrialsTests
 	[Fact]
 	public void J23_SemToquesAbreORefillEORefillDiarioRepoe () {
 		string nome = Jogo.Nome("Joao");
-		using Jogo j = Comecar(nome, c => { c.nivel = 5; c.clicker_toques = 0; });
+		using Jogo j = Jogo.Comecar(nome, c => { c.nivel = 5; c.clicker_toques = 0; });
 		ContaServidor s = Jogo.servidor.Conta(nome);
 		Abrir(j, "Clicker");
 		Assert.Equal(("0/24", "Refill"), (j.Texto("txt_toques"), j.Texto("txt_refill")));
@@ -182,7 +162,7 @@ public class TrialsTests
 		Assert.Equal("24/24", j.Texto("txt_toques"));
 		Assert.Null(j.Texto("txt_refill"));
 		Assert.Equal(24, s.clicker_toques);
-		Reiniciar(j, nome);
+		j.Reiniciar();
 		Abrir(j, "Clicker");
 		Assert.Equal("24/24", j.Texto("txt_toques"));
 	}
@@ -191,10 +171,10 @@ public class TrialsTests
 	[Fact]
 	public void ClickerBloqueioEInventarioCheio () {
 		string nome = Jogo.Nome("Lia");
-		using Jogo j = Comecar(nome, c => c.nivel = 4);
+		using Jogo j = Jogo.Comecar(nome, c => c.nivel = 4);
 		Abrir(j, "Clicker");
 		Assert.StartsWith("scenes: Menu\n", j.Cmd("show"));
-		Reiniciar(j, nome, c => { c.nivel = 5; c.clicker = "0-5-."; c.inventory = string.Concat(Enumerable.Repeat("0-0-0-.", 100)); });
+		j.Reiniciar(nome, c => { c.nivel = 5; c.clicker = "0-5-."; c.inventory = string.Concat(Enumerable.Repeat("0-0-0-.", 100)); });
 		Abrir(j, "Clicker");
 		j.Cmd("tap");
 		j.Cmd("wait 1");
