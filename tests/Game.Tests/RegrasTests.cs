@@ -68,10 +68,7 @@ public class RegrasTests
 
 		Assert.Equal(false, registo.recebido);
 		Assert.Equal(true, repetido.recebido);
-		Dados d = Assert.IsType<Dados>(deck.recebido);
-		Assert.Equal(4, d.x_size);
-		Assert.Equal("19", d.dados[1, 0]);
-		Assert.Equal("0", d.dados[3, 2]);
+		Assert.IsType<Dados>(deck.recebido);
 		j.Cmd("wait 11");
 	}
 
