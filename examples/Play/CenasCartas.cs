@@ -35,6 +35,12 @@ public static partial class Cenas
 		d.scroll_enchant = Scroll("scroll_enchant", d.panel_enchant, carta);
 		d.toggle_elementos = Varios<Toggle>("toggle_elemento", Elementos.n_elementos, d.panel_filters);
 		d.toggle_estrelas = Varios<Toggle>("toggle_estrela", 5, d.panel_filters);
+		for (int i = 0; i < d.toggle_elementos.Length; i++) {	// each filter toggle's value-changed target
+			int k = i;
+			d.toggle_elementos[k].onValueChanged.AddListener(v => d.AdicionarFilterElemento(k));
+			if (k < d.toggle_estrelas.Length)
+				d.toggle_estrelas[k].onValueChanged.AddListener(v => d.AdicionarFilterEstrela(k));
+		}
 
 		Panel_DeckMain m = Add<Panel_DeckMain>("Panel_DeckMain", canvas);
 		m.panel_collection.SetActive(false);

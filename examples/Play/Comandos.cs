@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 public static class Comandos
 {
-	public const string Ajuda = "click <object|Type>[#n] <Method> [arg] | type <object>[#n] <text> | drag <object|Type>[#n] <x> <y> | tap [x y] | wait <seconds> | pause | resume | show | quit";
+	public const string Ajuda = "click <object|Type>[#n] <Method> [arg] | type <object>[#n] <text> | toggle <object>[#n] | drag <object|Type>[#n] <x> <y> | tap [x y] | wait <seconds> | pause | resume | show | quit";
 
 	public static string Executar (string linha) {
 		string[] p = linha.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -42,6 +42,12 @@ public static class Comandos
 		case "type": {
 			InputField campo = Objetos(a[0]).Select(g => g.GetComponent<InputField>()).First(x => x != null);
 			campo.text = a.Length > 1 ? linha.Substring(linha.IndexOf(a[0]) + a[0].Length).Trim() : "";
+			Player.Run(0.1f);
+			return "ok";
+		}
+		case "toggle": {
+			Toggle t = Objetos(string.Join(" ", a)).Select(g => g.GetComponent<Toggle>()).First(x => x != null);
+			t.isOn = !t.isOn;
 			Player.Run(0.1f);
 			return "ok";
 		}

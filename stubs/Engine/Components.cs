@@ -130,9 +130,18 @@ namespace UnityEngine.UI
 
 	public class Button : Selectable { }
 
+	// Setting isOn to a new value fires onValueChanged, as in Unity
 	public class Toggle : Selectable
 	{
-		public bool isOn;
+		public class ToggleEvent
+		{
+			System.Action<bool> ouvintes;
+			public void AddListener(System.Action<bool> f) { ouvintes += f; }
+			public void Invoke(bool v) { if (ouvintes != null) ouvintes(v); }
+		}
+		public ToggleEvent onValueChanged = new ToggleEvent();
+		bool valor;
+		public bool isOn { get { return valor; } set { if (valor == value) return; valor = value; onValueChanged.Invoke(value); } }
 	}
 
 	public class Slider : Selectable

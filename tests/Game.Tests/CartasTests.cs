@@ -70,17 +70,15 @@ public class CartasTests
 	public void J32_FiltrarPorElementoEEstrelasEOrdenar () {
 		using Jogo j = Editor("1-0-0-.", "19-0-1-.13-0-0-.0-500-0-.7-0-0-.");
 		j.Cmd("click Deck_Menu2 AbrirPanelFilter");
-		j.Cmd("click Deck_Menu2 AdicionarFilterElemento 0");
-		j.Cmd("click Deck_Menu2 AdicionarFilterEstrela 0");
-		j.Cmd("click Deck_Menu2 AdicionarFilterEstrela 1");
+		foreach (string t in new[] { "elemento (0)", "estrela (0)", "estrela (1)" })
+			j.Cmd("toggle toggle_" + t);
 		j.Cmd("click Deck_Menu2 EscolherTipoFiltro nome");
 		j.Cmd("click Deck_Menu2 EscolherAscendente true");
 		j.Cmd("click Deck_Menu2 ConfirmarFilter");
 		Assert.Equal(new[] { "ASHDIN", "FLAMIREON", "FLAMY" }, Nomes(j));
 		Assert.Equal("Inventory: (5) 2/100", j.Texto("txt_Inventory"));
-		j.Cmd("click Deck_Menu2 AdicionarFilterElemento 0");
-		j.Cmd("click Deck_Menu2 AdicionarFilterEstrela 0");
-		j.Cmd("click Deck_Menu2 AdicionarFilterEstrela 1");
+		j.Cmd("click Deck_Menu2 AbrirPanelFilter");
+		j.Cmd("click Deck_Menu2 LimparFilter");
 		j.Cmd("click Deck_Menu2 EscolherAscendente false");
 		j.Cmd("click Deck_Menu2 ConfirmarFilter");
 		Assert.Equal(new[] { "ASHDIN", "FLAMY", "FLAMIREON", "FLAMIRAK", "BITRIC" }, Nomes(j));
