@@ -135,6 +135,9 @@ public class CartasTests
 		Arrastar(j, "FLAMY", -100, 100);
 		Assert.Equal("0", j.Texto("txt_custo_enchant"));
 		Arrastar(j, "FLAMIRAK", -100, 100);
+		j.Cmd("click Deck_Menu2 SairEnchant");
+		Comandos.Executar("click Deck_Menu2 EnchantCard");	// the emptied slot fails and takes nothing
+		Arrastar(j, "FLAMIRAK", -100, 100);
 		Assert.Equal("600", j.Texto("txt_custo_enchant"));
 		Assert.Equal("<color=#ffffffff>20/8</color>", j.Texto("txt_custo_pedras"));
 		j.Cmd("click Deck_Menu2 EnchantCard");

@@ -481,7 +481,7 @@ public class Deck_Menu2 : MonoBehaviour
                 txt_Vida_Enchant.text = "0";
                 txt_Dano_Enchant.text = "0";
                 txt_Valor_Enchant.text = "0";
-                custo_enchant = 0;
+                custo_enchant = custo_pedras = 0;
                 txt_custo_enchant.text = "0";
                 txt_custo_pedras.text = string.Empty;
                 txt_Vida_Enchant_Novo.text = "0";
