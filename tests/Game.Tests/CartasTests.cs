@@ -175,14 +175,15 @@ public class CartasTests
 		j.Cmd("click Carta_UI_Visual#" + Array.IndexOf(Nomes(j), "FLAMY") + " Clicar");
 		Assert.Equal("Scorch", j.Texto("txt_Nome"));
 		Assert.Equal("131", j.Texto("txt_Sell"));
-		j.Cmd("click Panel_Carta_UI Fusions");
-		Assert.Equal(new[] { "FLAMY", "FLAMY", "FLAMIREON", "FLAMY", "SPIDITA", "HYENITE" }, Nomes(j).Skip(4).ToArray());
 		j.Cmd("click Panel_Carta_UI Source");
 		Assert.StartsWith("Found in eggs", j.Texto("txt_source"));
+		j.Cmd("click Panel_Carta_UI Fusions");
+		Assert.Equal(new[] { "FLAMY", "FLAMY", "FLAMIREON", "FLAMY", "SPIDITA", "HYENITE" }, Nomes(j).Skip(4).ToArray());
 		j.Cmd("click Panel_Carta_UI VenderCarta");
 		Assert.Equal("131", j.Texto("txt_valor"));
 		j.Cmd("click Panel_ConfirmSell Yes");
 		Assert.Equal("131", j.Texto("txt_gold"));
+		Assert.Null(j.Texto("txt_Sell"));
 		Assert.Equal(new[] { "ASHDIN", "PIGLOO" }, Nomes(j));
 		j.Reiniciar();
 		Assert.Equal("3-0-0-.", Conta(j).inventory);

@@ -299,6 +299,7 @@ public class Panel_Carta_UI : Panel_Script
     {
         Conta.conta.VenderCarta(carta_UI_original);
 
+        Spells();
         Fechar();
     }
 }
