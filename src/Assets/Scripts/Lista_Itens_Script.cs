@@ -100,7 +100,7 @@ public class Lista_Itens_Script : MonoBehaviour {
         if (item.item.Tipo == "carta")
         {
             for (int i = 0; i < item.quantidade; i++) {
-                Carta c = GetItemCarta(item.item);
+                Carta c = new Carta(GetItemCarta(item.item), false, Conta.conta.Jogador);
                 c.deck = false;
                 Conta.conta.TesteAdicionarColection(c.ID);
                 Conta.conta.Inventory.Add(c);
