@@ -74,7 +74,7 @@ public static partial class Cenas
 		p.panel_source.SetActive(false);
 		p.spells_UI_Panel = new[] { Add<Spell_UI_Panel>("Spell_UI_Panel", p.panel_spells) };
 		Em(p.panel_spells, p.txt_NoSpells);
-		Em(p.panel_fusions, p.txt_NoFusions);
+		Em(p.panel_fusions, p.txt_NoFusions, p.scroll_fusion_content);
 		Em(p.scroll_fusion_content.gameObject, p.fusion_pos);
 		Em(p.panel_source, p.txt_source);
 		Em(p.panel_botoes, p.txt_Sell);

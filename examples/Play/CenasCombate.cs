@@ -4,8 +4,6 @@ using UnityEngine.UI;
 
 public static partial class Cenas
 {
-	static readonly string[] zonas = { "Bangor Grove", "Lucent Coral", "Magma Mountains", "Crimson Swamp", "Wind Valley", "Dark Mountain", "Icy Tundra", "Fiery Volcano", "Hollow Forest", "Emerald Jungle", "Blossom Valey", "Bone Desert" };
-
 	// The Menu's way into the campaign: the explore hub's Trials and Holo Chamber progress and locks, and the tutorial hints
 	static void MenuExplore (Menu menu) {
 		PanelExploreMenu p = menu.panelExplore;
@@ -13,8 +11,8 @@ public static partial class Cenas
 		p.txt_kills.transform.SetParent(p.clickerObjTextos.transform, false);
 		p.trialsObjLocked.SetActive(false);
 		p.clickerObjLocked.SetActive(false);
-		Add<Text>("txt_locked", p.trialsObjLocked).text = "Unlocks lvl 8";
-		Add<Text>("txt_locked", p.clickerObjLocked).text = "Unlocks lvl 5";
+		p.trialsObjLocked.AddComponent<Texto_Unlocks>().lvl = 8;
+		p.clickerObjLocked.AddComponent<Texto_Unlocks>().lvl = 5;
 		Add<Text>("txt_tut", menu.tut_campaign).text = "Start your adventure here!";
 		Add<Text>("txt_tut", menu.tut_explore).text = "Tap Explore to fight your first battle";
 	}
@@ -27,10 +25,10 @@ public static partial class Cenas
 		foreach (Text t in new[] { e.txt_zona, e.txt_stages, e.txt_dificuldade, e.txt_adversario, e.txt_nivel, e.txt_custo, e.txt_xp, e.txt_gold })
 			t.transform.SetParent(e.panel_explore.transform, false);
 		e.panel_explore.SetActive(false);
-		for (int i = 0; i < zonas.Length; i++) {
+		for (int i = 0; i < 12; i++) {	// the zones with stages; each titled as the stage panel titles it
 			Zona_UI z = Add<Zona_UI>("Zona" + i);
 			z.id_zona = i;
-			z.txt_titulo.text = zonas[i];
+			z.txt_titulo.text = "Zone " + (i + 1);
 		}
 	}
 
@@ -65,6 +63,8 @@ public static partial class Cenas
 
 		Panel_Victory_UI v = Add<Panel_Victory_UI>("Panel_Victory", canvas, false);
 		c.panel_victory = v.gameObject;
+		Em(v.trofeus, v.txt_trofeus);
+		Em(v.tokens, v.txt_tokens);
 		v.tips = new[] { Obj("tip (0)", v.gameObject, false), Obj("tip (1)", v.gameObject, false) };
 		Add<Text>("txt_tip", v.tips[0]).text = "Train your cards to make them stronger.";
 		Add<Text>("txt_tip", v.tips[1]).text = "Attack with the element that counters the enemy's.";

@@ -62,8 +62,8 @@ public class ArenaTests
 		j.Cmd("click Combate Auto");
 		j.Cmd("wait 60");
 		Assert.Equal("Victory!", j.Texto("txt_victory"));
-		Assert.Equal("10", Jogo.Ecra("Panel_Victory/txt_tokens"));
-		int ganhos = int.Parse(Jogo.Ecra("Panel_Victory/txt_trofeus"));
+		Assert.Equal("10", Jogo.Ecra("tokens/txt_tokens"));
+		int ganhos = int.Parse(Jogo.Ecra("trofeus/txt_trofeus"));
 		j.Cmd("tap");
 		j.Cmd("wait 2");
 		j.Cmd("click Item_Reward_Script#0 Clicar");
@@ -93,8 +93,8 @@ public class ArenaTests
 		j.Cmd("click Arena_Script Lutar");
 		j.Cmd("wait 5");
 		j.Desistir();
-		Assert.Equal("2", Jogo.Ecra("Panel_Victory/txt_tokens"));
-		int perdidos = int.Parse(Jogo.Ecra("Panel_Victory/txt_trofeus"));
+		Assert.Equal("2", Jogo.Ecra("tokens/txt_tokens"));
+		int perdidos = int.Parse(Jogo.Ecra("trofeus/txt_trofeus"));
 		Assert.InRange(perdidos, -33, -7);
 		j.Cmd("tap");
 		j.Cmd("wait 2");
@@ -150,8 +150,8 @@ public class ArenaTests
 		j.Cmd("click Combate Auto");
 		j.Cmd("wait 60");
 		Assert.Equal("Victory!", j.Texto("txt_victory"));
-		Assert.Equal("0", Jogo.Ecra("Panel_Victory/txt_trofeus"));
-		Assert.Equal("0", Jogo.Ecra("Panel_Victory/txt_tokens"));
+		Assert.Equal("0", Jogo.Ecra("trofeus/txt_trofeus"));
+		Assert.Equal("0", Jogo.Ecra("tokens/txt_tokens"));
 		j.Cmd("tap");
 		j.Cmd("wait 2");
 		Assert.Equal("8", Jogo.Ecra("Arena/txt_trofeus"));

@@ -31,12 +31,12 @@ public class CampanhaTests
 		Assert.Equal("Start your adventure here!", j.Texto("txt_tut"));
 		j.Cmd("click Menu AbrirPanelExplore");
 		Assert.Equal("0%", j.Texto("txt_estrelasPercent"));
-		Assert.Equal("Unlocks lvl 8", Jogo.Ecra("trialsObjLocked/txt_locked"));
-		Assert.Equal("Unlocks lvl 5", Jogo.Ecra("clickerObjLocked/txt_locked"));
+		Assert.Equal("Unlocks lvl <color=#ACEDFFFF>8</color>", Jogo.Ecra("trialsObjLocked/txt"));
+		Assert.Equal("Unlocks lvl <color=#ACEDFFFF>5</color>", Jogo.Ecra("clickerObjLocked/txt"));
 		j.Cmd("click Menu Explore");
 		j.Cmd("wait 1");
 		Assert.Contains("scenes: Explore", j.Cmd("show"));
-		Assert.Equal("Bangor Grove", j.Texto("txt_titulo"));
+		Assert.Equal("Zone 1", j.Texto("txt_titulo"));
 		Assert.Equal("0/9", j.Texto("txt_estrelas"));
 	}
 

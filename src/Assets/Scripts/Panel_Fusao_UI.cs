@@ -45,7 +45,7 @@ public class Panel_Fusao_UI : MonoBehaviour
                 if (carta_script != null)
                     Destroy(carta_script);
 
-                carta_ui.Add(carta_ui_instancia.GetComponentInChildren<Carta_UI_Visual>());
+                carta_ui.Add(carta_ui_instancia.GetComponentInChildren<Carta_UI_Visual>(true));
 
                 carta_ui[i].AjustarTamanho();
                 carta_ui[i].Deck.enabled = false;
