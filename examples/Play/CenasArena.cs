@@ -11,6 +11,7 @@ public static partial class Cenas
 		Rotulo("txt_lutar", Obj("btn_lutar", a.gameObject), "Battle", "battle");
 		Panel_BattleLogs logs = Add<Panel_BattleLogs>("Panel_BattleLogs");
 		logs.txt_noExist.text = "No battles yet";
+		logs.txt_noExist.gameObject.AddComponent<TraduzirTexto>().key = "noBattles";
 		logs.verde = Color.green;
 		logs.vermelho = Color.red;
 		GameObject p = Player.Prefab("BattleLog");

@@ -13,8 +13,8 @@ public static partial class Cenas
 		p.clickerObjLocked.SetActive(false);
 		p.trialsObjLocked.AddComponent<Texto_Unlocks>().lvl = 8;
 		p.clickerObjLocked.AddComponent<Texto_Unlocks>().lvl = 5;
-		Add<Text>("txt_tut", menu.tut_campaign).text = "Start your adventure here!";
-		Add<Text>("txt_tut", menu.tut_explore).text = "Tap Explore to fight your first battle";
+		Rotulo("txt_tut", menu.tut_campaign, "Start your adventure here!", "tutCampaign");
+		Rotulo("txt_tut", menu.tut_explore, "Tap Explore to fight your first battle", "tutExplore");
 	}
 
 	// Explore: the campaign map, a button a zone, and the zone's stage panel
