@@ -49,8 +49,8 @@ public class ArenaTests
 		j.Cmd("click Combate Auto");
 		j.Cmd("wait 60");
 		Assert.Equal("Victory!", j.Texto("txt_victory"));
-		Assert.Equal("10", Jogo.Ecra("Panel_Victory/txt_tokens"));
-		int ganhos = int.Parse(Jogo.Ecra("Panel_Victory/txt_trofeus"));
+		Assert.Equal("10", Jogo.Ecra("tokens/txt_tokens"));
+		int ganhos = int.Parse(Jogo.Ecra("trofeus/txt_trofeus"));
 		j.Cmd("tap");
 		j.Cmd("wait 2");
 		j.Cmd("click Item_Reward_Script#0 Clicar");
@@ -84,8 +84,8 @@ public class ArenaTests
 		Assert.Equal("5 1 50% 104", string.Join(" ", new[] { "estrelas", "wins", "winRate", "vida" }.Select(t => Jogo.Ecra("Panel_Perfil/txt_" + t))));
 		j.Cmd("click Panel_Perfil Fechar");
 		j.Desistir();
-		Assert.Equal("2", Jogo.Ecra("Panel_Victory/txt_tokens"));
-		int perdidos = int.Parse(Jogo.Ecra("Panel_Victory/txt_trofeus"));
+		Assert.Equal("2", Jogo.Ecra("tokens/txt_tokens"));
+		int perdidos = int.Parse(Jogo.Ecra("trofeus/txt_trofeus"));
 		Assert.InRange(perdidos, -33, -7);
 		j.Cmd("tap");
 		j.Cmd("wait 2");
@@ -149,8 +149,8 @@ public class ArenaTests
 		j.Cmd("click Combate Auto");
 		j.Cmd("wait 60");
 		Assert.Equal("Victory!", j.Texto("txt_victory"));
-		Assert.Equal("0", Jogo.Ecra("Panel_Victory/txt_trofeus"));
-		Assert.Equal("0", Jogo.Ecra("Panel_Victory/txt_tokens"));
+		Assert.Equal("0", Jogo.Ecra("trofeus/txt_trofeus"));
+		Assert.Equal("0", Jogo.Ecra("tokens/txt_tokens"));
 		j.Cmd("tap");
 		j.Cmd("wait 2");
 		Assert.Equal("8", Jogo.Ecra("Arena/txt_trofeus"));

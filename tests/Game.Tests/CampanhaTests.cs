@@ -31,8 +31,8 @@ public class CampanhaTests
 		Assert.Equal("Start your adventure here!", j.Texto("txt_tut"));
 		j.Cmd("click Menu AbrirPanelExplore");
 		Assert.Equal("0%", j.Texto("txt_estrelasPercent"));
-		Assert.Equal("Unlocks lvl 8", Jogo.Ecra("trialsObjLocked/txt_locked"));
-		Assert.Equal("Unlocks lvl 5", Jogo.Ecra("clickerObjLocked/txt_locked"));
+		Assert.Equal("Unlocks lvl <color=#ACEDFFFF>8</color>", Jogo.Ecra("trialsObjLocked/txt"));
+		Assert.Equal("Unlocks lvl <color=#ACEDFFFF>5</color>", Jogo.Ecra("clickerObjLocked/txt"));
 		j.Cmd("click Menu Explore");
 		j.Cmd("wait 1");
 		Assert.Contains("scenes: Explore", j.Cmd("show"));
@@ -51,6 +51,7 @@ public class CampanhaTests
 		Assert.Null(j.Texto("txt_adversario"));
 		j.Cmd("click Zona0 Clicar");
 		Assert.Equal("Elliot", j.Texto("txt_adversario"));
+		Assert.Equal("Bangor Grove", j.Texto("txt_zona"));
 		Assert.Equal("1", j.Texto("txt_custo"));
 		j.Cmd("click Explore EscolherDificuldade 1");
 		Assert.Equal("Normal", j.Texto("txt_dificuldade"));

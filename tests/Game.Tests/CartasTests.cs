@@ -70,17 +70,15 @@ public class CartasTests
 	public void J32_FiltrarPorElementoEEstrelasEOrdenar () {
 		using Jogo j = Editor("1-0-0-.", "19-0-1-.13-0-0-.0-500-0-.7-0-0-.");
 		j.Cmd("click Deck_Menu2 AbrirPanelFilter");
-		j.Cmd("click Deck_Menu2 AdicionarFilterElemento 0");
-		j.Cmd("click Deck_Menu2 AdicionarFilterEstrela 0");
-		j.Cmd("click Deck_Menu2 AdicionarFilterEstrela 1");
+		foreach (string t in new[] { "elemento (0)", "estrela (0)", "estrela (1)" })
+			j.Cmd("toggle toggle_" + t);
 		j.Cmd("click Deck_Menu2 EscolherTipoFiltro nome");
 		j.Cmd("click Deck_Menu2 EscolherAscendente true");
 		j.Cmd("click Deck_Menu2 ConfirmarFilter");
 		Assert.Equal(new[] { "ASHDIN", "FLAMIREON", "FLAMY" }, Nomes(j));
 		Assert.Equal("Inventory: (5) 2/100", j.Texto("txt_Inventory"));
-		j.Cmd("click Deck_Menu2 AdicionarFilterElemento 0");
-		j.Cmd("click Deck_Menu2 AdicionarFilterEstrela 0");
-		j.Cmd("click Deck_Menu2 AdicionarFilterEstrela 1");
+		j.Cmd("click Deck_Menu2 AbrirPanelFilter");
+		j.Cmd("click Deck_Menu2 LimparFilter");
 		j.Cmd("click Deck_Menu2 EscolherAscendente false");
 		j.Cmd("click Deck_Menu2 ConfirmarFilter");
 		Assert.Equal(new[] { "ASHDIN", "FLAMY", "FLAMIREON", "FLAMIRAK", "BITRIC" }, Nomes(j));
@@ -137,6 +135,9 @@ public class CartasTests
 		Arrastar(j, "FLAMY", -100, 100);
 		Assert.Equal("0", j.Texto("txt_custo_enchant"));
 		Arrastar(j, "FLAMIRAK", -100, 100);
+		j.Cmd("click Deck_Menu2 SairEnchant");
+		Comandos.Executar("click Deck_Menu2 EnchantCard");	// the emptied slot fails and takes nothing
+		Arrastar(j, "FLAMIRAK", -100, 100);
 		Assert.Equal("600", j.Texto("txt_custo_enchant"));
 		Assert.Equal("<color=#ffffffff>20/8</color>", j.Texto("txt_custo_pedras"));
 		j.Cmd("click Deck_Menu2 EnchantCard");
@@ -174,14 +175,15 @@ public class CartasTests
 		j.Cmd("click Carta_UI_Visual#" + Array.IndexOf(Nomes(j), "FLAMY") + " Clicar");
 		Assert.Equal("Scorch", j.Texto("txt_Nome"));
 		Assert.Equal("131", j.Texto("txt_Sell"));
-		j.Cmd("click Panel_Carta_UI Fusions");
-		Assert.Equal(new[] { "FLAMY", "FLAMY", "FLAMIREON", "FLAMY", "SPIDITA", "HYENITE" }, Nomes(j).Skip(4).ToArray());
 		j.Cmd("click Panel_Carta_UI Source");
 		Assert.StartsWith("Found in eggs", j.Texto("txt_source"));
+		j.Cmd("click Panel_Carta_UI Fusions");
+		Assert.Equal(new[] { "FLAMY", "FLAMY", "FLAMIREON", "FLAMY", "SPIDITA", "HYENITE" }, Nomes(j).Skip(4).ToArray());
 		j.Cmd("click Panel_Carta_UI VenderCarta");
 		Assert.Equal("131", j.Texto("txt_valor"));
 		j.Cmd("click Panel_ConfirmSell Yes");
 		Assert.Equal("131", j.Texto("txt_gold"));
+		Assert.Null(j.Texto("txt_Sell"));
 		Assert.Equal(new[] { "ASHDIN", "PIGLOO" }, Nomes(j));
 		j.Reiniciar();
 		Assert.Equal("3-0-0-.", Conta(j).inventory);

@@ -15,6 +15,7 @@ public class Explore : MonoBehaviour {
 	public Text txt_custo;
 	public Text txt_xp;
 	public Text txt_gold;
+	public string[] zonas;
 
 	public int id_zona;
 	public int id_stage;
@@ -64,7 +65,7 @@ public class Explore : MonoBehaviour {
 	public void AtualizarPainel () {
 		string[] nomes_dif = { Lingua.lingua.GetString ("normal", "Normal"), Lingua.lingua.GetString ("hard", "Hard"), Lingua.lingua.GetString ("extreme", "Extreme") };
 
-		txt_zona.text = Lingua.lingua.GetString ("zone" + (id_zona + 1), "Zone " + (id_zona + 1));
+		txt_zona.text = Lingua.lingua.GetString ("zone" + (id_zona + 1), zonas [id_zona]);
 		txt_dificuldade.text = nomes_dif [dificuldade];
 
 		txt_stages.text = string.Empty;
