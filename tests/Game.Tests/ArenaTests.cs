@@ -18,8 +18,6 @@ public class ArenaTests
 		return j;
 	}
 
-	static int Linhas (string chave) { return Comandos.Ecra().Split('\n').Count(l => l.StartsWith(chave + ": ")); }
-
 	[Fact]
 	public void J24_ArenaBloqueadaAbaixoDoNivel3EMostraTrofeusRankEEnergias () {
 		string nome = Jogo.Nome("Ana");
@@ -155,7 +153,7 @@ public class ArenaTests
 		j.Cmd("wait 2");
 		Assert.Equal("8", Jogo.Ecra("Arena/txt_trofeus"));
 		Assert.Equal("10/10", j.Texto("txt_energias"));
-		Assert.Equal(1, Linhas("BattleLog(Clone)/txt_win"));
+		Assert.Single(Comandos.Ecra().Split('\n'), l => l.StartsWith("BattleLog(Clone)/txt_win: "));
 		ContaServidor a = Jogo.servidor.Conta(ana), b = Jogo.servidor.Conta(bob);
 		Assert.Equal((8, 0, 25), (a.trofeusPvp, a.tokensPvp, b.trofeusPvp));
 	}

@@ -64,11 +64,8 @@ public class CampanhaTests
 
 	[Fact]
 	public void J13_SemEnergiaMostraNotEnoughEFica () {
-		using var j = new Jogo();
 		string nome = Jogo.Nome("Caio");
-		j.Entrar(nome);
-		Jogo.servidor.Conta(nome).energias = 0;
-		j.Reiniciar();
+		using Jogo j = Jogo.Comecar(nome, c => c.energias = 0);
 		Zona0(j);
 		j.Cmd("click Explore Lutar");
 		j.Cmd("wait 1");
@@ -131,11 +128,8 @@ public class CampanhaTests
 
 	[Fact]
 	public void J18_PerfilDoJogadorNaBarraDeCombate () {
-		using var j = new Jogo();
 		string nome = Jogo.Nome("Fil");
-		j.Entrar(nome);
-		Jogo.servidor.Conta(nome).stages = "8-" + Jogo.servidor.Conta(nome).stages.Substring(2);
-		j.Reiniciar();
+		using Jogo j = Jogo.Comecar(nome, c => c.stages = "8-" + c.stages.Substring(2));
 		Lutar(j);
 		j.Cmd("click Combate MostrarPrefil false");
 		Assert.Null(j.Texto("txt_winRate"));
@@ -147,13 +141,9 @@ public class CampanhaTests
 
 	[Fact]
 	public void J45_J58_J59_VitoriaSobeNivelDaLootEGuardaNoServidor () {
-		using var j = new Jogo();
 		string nome = Jogo.Nome("Gil");
-		j.Entrar(nome);
+		using Jogo j = Jogo.Comecar(nome, s => { s.nivel = 10; s.xp = Conta.CalcularXpMax(10) - 50; });
 		var c = Jogo.servidor.Conta(nome);
-		c.nivel = 10;
-		c.xp = Conta.CalcularXpMax(10) - 50;
-		j.Reiniciar();
 		Lutar(j);
 		j.Cmd("click Combate Auto");
 		j.Cmd("wait 40");

@@ -10,15 +10,7 @@ public class CartasTests
 {
 	// A registered player whose deck, inventory, gold and stones the server holds as SetDeck.php/SetConta.php store them, started again and in the deck editor
 	static Jogo Editor (string deck, string inventario, int gold = 0, string pedras = null) {
-		Jogo j = new Jogo();
-		string nome = Jogo.Nome("Carta");
-		j.Entrar(nome);
-		ContaServidor c = Conta(j);
-		c.deck = deck;
-		c.inventory = inventario;
-		c.gold = gold;
-		c.pedras = pedras ?? c.pedras;
-		j.Reiniciar();
+		Jogo j = Jogo.Comecar(Jogo.Nome("Carta"), c => { c.deck = deck; c.inventory = inventario; c.gold = gold; c.pedras = pedras ?? c.pedras; });
 		j.Cmd("click Menu DeckNovo");
 		j.Cmd("wait 1");
 		return j;

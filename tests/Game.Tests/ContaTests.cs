@@ -92,9 +92,7 @@ public class ContaTests
 		Assert.Equal("9/10", j.Texto("txt_Energia"));
 		j.Cmd("wait 6");
 		Assert.Equal("10/10", j.Texto("txt_Energia"));
-		Jogo.servidor.Conta(nome).energias = 2;
-		Jogo.servidor.Conta(nome).guardado = System.DateTime.UtcNow.AddSeconds(-10);
-		j.Reiniciar();
+		j.Reiniciar(nome, c => { c.energias = 2; c.guardado = System.DateTime.UtcNow.AddSeconds(-10); });
 		Assert.Equal("3/10", j.Texto("txt_Energia"));
 	}
 

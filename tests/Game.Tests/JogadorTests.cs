@@ -13,11 +13,8 @@ public class JogadorTests
 
 	[Fact]
 	public void J46_ConquistaProntaColhidaUmaVez () {
-		using var j = new Jogo();
 		string nome = Jogo.Nome("Ach");
-		j.Entrar(nome);
-		Jogo.servidor.Conta(nome).nivel = 10;
-		j.Reiniciar();
+		using Jogo j = Jogo.Comecar(nome, c => c.nivel = 10);
 		Assert.Equal("1", j.Texto("txt_achieves"));
 		j.Cmd("click Menu Achievements");
 		Assert.Equal("10/10", j.Texto("txt_req"));
@@ -37,12 +34,8 @@ public class JogadorTests
 
 	[Fact]
 	public void J46_InventarioCheioNaoColhe () {
-		using var j = new Jogo();
 		string nome = Jogo.Nome("Full");
-		j.Entrar(nome);
-		Jogo.servidor.Conta(nome).nivel = 10;
-		Jogo.servidor.Conta(nome).inventory = string.Concat(Enumerable.Repeat("0-0-0-.", 100));
-		j.Reiniciar();
+		using Jogo j = Jogo.Comecar(nome, c => { c.nivel = 10; c.inventory = string.Concat(Enumerable.Repeat("0-0-0-.", 100)); });
 		j.Cmd("click Menu Achievements");
 		j.Cmd("click PanelAchievement#0 Collect");
 		Assert.NotNull(Ecra<Panel_InventoryFull>("Panel_InventoryFull"));
@@ -52,11 +45,8 @@ public class JogadorTests
 
 	[Fact]
 	public void J47_TalentosSobemGuardamEChegamAsCartas () {
-		using var j = new Jogo();
 		string nome = Jogo.Nome("Tal");
-		j.Entrar(nome);
-		Jogo.servidor.Conta(nome).talent_points = 3;
-		j.Reiniciar();
+		using Jogo j = Jogo.Comecar(nome, c => c.talent_points = 3);
 		j.Cmd("click Menu Player");
 		Assert.Equal("3", j.Texto("txt_pontos"));
 		j.Cmd("click Panel_Traits_UI Upgrade");
@@ -92,8 +82,7 @@ public class JogadorTests
 		Assert.True(Ecra<Spell_Equipado>("Spell_Equipado (2)").locked);
 		j.Cmd("click Spell_Equipado#1 SelecSpell");
 		Assert.Contains("Heals all your cards", j.Texto("txt_descricao"));
-		Jogo.servidor.Conta(nome).nivel = 5;
-		j.Reiniciar();
+		j.Reiniciar(nome, c => c.nivel = 5);
 		j.Cmd("click Menu Player");
 		j.Cmd("click Btn_Spell#3 Selec");
 		j.Cmd("click Panel_Spells Equipar");

@@ -86,6 +86,8 @@ public class Jogo : IDisposable
 		return http.Send(msg).Content.ReadAsStringAsync().Result;
 	}
 
+	public static int Cartas (ContaServidor c) { return c.inventory.Split('.', StringSplitOptions.RemoveEmptyEntries).Length; }
+
 	public static string Nome (string prefixo) { return prefixo + Guid.NewGuid().ToString("N").Substring(0, 8); }
 
 	public void Dispose () { Player.Reset(); }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using GameServer;
 using UnityEngine;
@@ -18,8 +17,6 @@ public class TrialsTests
 		dar(Jogo.servidor.Conta(nome));
 		return nome;
 	}
-
-	static int Cartas (ContaServidor c) { return c.inventory.Split('.', StringSplitOptions.RemoveEmptyEntries).Length; }
 
 	static void Abrir (Jogo j, string cena) {
 		j.Cmd("click Menu " + cena);
@@ -64,7 +61,7 @@ public class TrialsTests
 		Assert.Equal("Stage <color=#FFEF99FF>2</color>", j.Texto("txt_stage"));
 		Assert.Equal("1320", j.Texto("txt_power"));
 		Assert.Contains("<color=#33ff33>" + nome + "</color>", j.Texto("txt_nomes"));
-		Assert.Equal((1, 100, 120, 7, cartas), (s.trials, s.xp, s.gold, s.energias, Cartas(s)));
+		Assert.Equal((1, 100, 120, 7, cartas), (s.trials, s.xp, s.gold, s.energias, Jogo.Cartas(s)));
 		j.Reiniciar();
 		Abrir(j, "Trials");
 		Assert.Equal("Stage <color=#FFEF99FF>2</color>", j.Texto("txt_stage"));
