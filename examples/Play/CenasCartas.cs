@@ -38,8 +38,10 @@ public static partial class Cenas
 		for (int i = 0; i < d.toggle_elementos.Length; i++) {	// each filter toggle's value-changed target
 			int k = i;
 			d.toggle_elementos[k].onValueChanged.AddListener(v => d.AdicionarFilterElemento(k));
-			if (k < d.toggle_estrelas.Length)
-				d.toggle_estrelas[k].onValueChanged.AddListener(v => d.AdicionarFilterEstrela(k));
+		}
+		for (int i = 0; i < d.toggle_estrelas.Length; i++) {
+			int k = i;
+			d.toggle_estrelas[k].onValueChanged.AddListener(v => d.AdicionarFilterEstrela(k));
 		}
 
 		Panel_DeckMain m = Add<Panel_DeckMain>("Panel_DeckMain", canvas);
