@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 public class Server_Script : MonoBehaviour
 {   
-    public static string link = Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://203.0.113.10/php/";
+    public static string link = Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "https://203.0.113.10/php/";
 
     public static string RegisterNomeURL = Server_Script.link + "RegistarNome.php";
 
@@ -212,7 +212,7 @@ public class Server_Script : MonoBehaviour
         Dictionary<string, string> headers = pedido_atual.form.headers;
         byte[] rawData = pedido_atual.form.data;
 
-        var credentials = "USERNAME:PASSWORD";
+        var credentials = Environment.GetEnvironmentVariable("GAME_SERVER_AUTH") ?? string.Empty;
 
         headers["Authorization"] = "Basic " + Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(credentials));
 

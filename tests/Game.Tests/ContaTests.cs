@@ -24,6 +24,7 @@ public class ContaTests
 			Assert.Equal("0/100", j.Texto("txt_xp"));
 			Assert.Equal("10/10", j.Texto("txt_Energia"));
 			Assert.Equal(4, Conta.conta.Jogador.deck.deck.Count);
+			Assert.Equal("Portraits/Portrait_0", Conta.conta.panel_conta_ui.img_portrait.sprite.name);
 
 			Jogo.servidor.Conta(nome).gold = 250;
 			Jogo.servidor.Conta(nome).gems = 12;

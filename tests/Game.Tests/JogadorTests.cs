@@ -175,7 +175,12 @@ public class JogadorTests
 		j.Entrar(Jogo.Nome("Chg"));
 		Sprite antes = Ecra<Image>("img_Avatar").sprite;
 		j.Cmd("type nome Zed");
-		j.Cmd("type foto " + Jogo.servidor.Url + "foto.png");
+		// The photo's link: an image served on this machine
+		using var foto = new System.Net.HttpListener();
+		foto.Prefixes.Add(Jogo.servidor.Url.Replace("php", "fotos"));
+		foto.Start();
+		foto.GetContextAsync().ContinueWith(t => { t.Result.Response.OutputStream.Write(new byte[64]); t.Result.Response.Close(); });
+		j.Cmd("type foto " + Jogo.servidor.Url.Replace("php", "fotos") + "foto.png");
 		j.Cmd("click PanelChange SetPanel");
 		Assert.Empty(Comandos.Objetos("Panel_Change"));
 		Assert.NotSame(antes, Ecra<Image>("img_Avatar").sprite);

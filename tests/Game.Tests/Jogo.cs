@@ -15,6 +15,7 @@ public class Jogo : IDisposable
 	public static readonly Servidor servidor;
 
 	static Jogo () {
+		Environment.SetEnvironmentVariable("GAME_SERVER_AUTH", "ralrivia:" + Guid.NewGuid().ToString("N"));
 		servidor = new Servidor(0, 7 * 24 * 3600);
 		servidor.Start();
 		Environment.SetEnvironmentVariable("GAME_SERVER_URL", servidor.Url);
@@ -82,7 +83,7 @@ public class Jogo : IDisposable
 	public static string Post (string php, params (string, string)[] campos) {
 		using var http = new HttpClient();
 		var msg = new HttpRequestMessage(HttpMethod.Post, servidor.Url + php) { Content = new FormUrlEncodedContent(campos.Select(c => new KeyValuePair<string, string>(c.Item1, c.Item2))) };
-		msg.Headers.Add("Authorization", "Basic " + Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes("USERNAME:PASSWORD")));
+		msg.Headers.Add("Authorization", "Basic " + Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(Environment.GetEnvironmentVariable("GAME_SERVER_AUTH"))));
 		return http.Send(msg).Content.ReadAsStringAsync().Result;
 	}
 

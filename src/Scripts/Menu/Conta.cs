@@ -197,7 +197,6 @@ public class Conta : MonoBehaviour {
             form2.AddField("tipo", "deck");
             Server_Script.server.SetDados(new Pedido(Server_Script.GetDeck, form2, this, "GetDeck", "Error Getting Deck", true));
 
-            primeira = false;
             panel_conta_ui.GetComponent<Animator>().speed = 1;
         } else {
             int rankPvp, jogosPvp, winsPvp, trofeusPvp, energias;
@@ -239,6 +238,7 @@ public class Conta : MonoBehaviour {
         panel_conta_ui.AtualizarTextos();
         if (primeira) {
             panel_conta_ui.img_portrait.sprite = Jogador.LoadPortrait();
+            primeira = false;
         }
         if (Menu.menu != null) {
             Menu.menu.TestarArena();
@@ -675,8 +675,14 @@ public class Conta : MonoBehaviour {
         url = new WWW(Uri.EscapeUriString("https://graph.facebook.com/" + conta.Facebook_id + "/picture?width=256&height=256"));
         yield return url;
 
+        if (url.error != null) {
+            url.Dispose();
+            Server_Script.server.Loading(false);
+            yield break;
+        }
         Texture2D tex = new Texture2D(256, 256);
         url.LoadImageIntoTexture(tex);
+        url.Dispose();
         conta.Avatar = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
         conta.panel_conta_ui.img_Avatar.sprite = conta.Avatar;
 

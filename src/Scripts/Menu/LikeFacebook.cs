@@ -8,7 +8,8 @@ public class LikeFacebook : MonoBehaviour {
 
 	void Start () {
 		like = this;
-		TestarFacebook ();
+		if (Conta.conta != null)
+			TestarFacebook ();
 	}
 
 	public void TestarFacebook () {

@@ -45,6 +45,8 @@ public class Menu : MonoBehaviour
         }
 
         SceneManager.UnloadScene("Splash");
+        if (Conta.conta == null)
+            return;
 
         TestarArena();
 

@@ -30,7 +30,7 @@ public class PanelChange : MonoBehaviour
                 Combate.combate.jogador.txt_Nome.text = nome.text;
             }
         }
-        else
+        else if (Combate.combate != null)
         {
             Combate.combate.inimigo.txt_Nome.text = nome.text;
         }
@@ -45,7 +45,7 @@ public class PanelChange : MonoBehaviour
         Texture2D tex = new Texture2D(256, 256);
         url.LoadImageIntoTexture(tex);
 
-        if (jogador.isOn)
+        if (url.error == null && jogador.isOn)
         {
             Conta.conta.Avatar = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
             Conta.conta.panel_conta_ui.img_Avatar.sprite = Conta.conta.Avatar;
@@ -62,10 +62,11 @@ public class PanelChange : MonoBehaviour
             }
         }
 
-        else
+        else if (url.error == null && Combate.combate != null)
         {
             Combate.combate.inimigo.img_Sprite.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
         }
+        url.Dispose();
 
         gameObject.SetActive(false);
     }

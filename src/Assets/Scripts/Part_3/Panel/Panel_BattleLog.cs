@@ -237,7 +237,9 @@ public class Panel_BattleLog : MonoBehaviour
         Texture2D tex = new Texture2D(256, 256);
         url.LoadImageIntoTexture(tex);
 
-        jogador.Foto = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+        if (url.error == null)
+            jogador.Foto = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+        url.Dispose();
 
         Server_Script.server.Loading(false);
         AbrirPerfil();
