@@ -104,7 +104,6 @@ public class Videos : MonoBehaviour {
 	{
 		Debug.Log( "On Video Finished" );
 		Som.som.musicaMenu.UnPause ();
-		Sucesso ();
 	}
 
 	void OnV4VCResult(bool success, string name, int amount)
