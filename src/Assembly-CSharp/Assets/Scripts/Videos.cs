@@ -138,10 +138,10 @@ public class Videos : MonoBehaviour {
 
 	void onAdFinishedEvent( AdFinishedEventArgs arg )
 	{
+		Som.som.musicaMenu.UnPause ();
 		if( arg.IsCompletedView )
 		{
 			Sucesso ();
-			Som.som.musicaMenu.UnPause ();
 		}
 	}
 
