@@ -169,6 +169,7 @@ namespace UnityEngine.UI
 	{
 		readonly List<UIVertex> vertices = new List<UIVertex>();
 		public void GetUIVertexStream(List<UIVertex> stream) { stream.Clear(); stream.AddRange(vertices); }
-		public void AddUIVertexTriangleStream(List<UIVertex> verts) { vertices.Clear(); vertices.AddRange(verts); }
+		public void Clear() { vertices.Clear(); }
+		public void AddUIVertexTriangleStream(List<UIVertex> verts) { vertices.AddRange(verts); }
 	}
 }

@@ -42,6 +42,7 @@ public class ModifiedShadow : Shadow
 
         ModifyVertices(verts);
 
+        vh.Clear();
         vh.AddUIVertexTriangleStream(verts);
     }
 
