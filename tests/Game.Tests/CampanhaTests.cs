@@ -53,6 +53,7 @@ public class CampanhaTests
 		Assert.Equal("Elliot", j.Texto("txt_adversario"));
 		Assert.Equal("Bangor Grove", j.Texto("txt_zona"));
 		Assert.Equal("1", j.Texto("txt_custo"));
+		Assert.Equal(2, Lista_Stages.loot[0, 2][0].firstClear[1].quantidade);	// the Extreme first clear's stones: (1 + 2 * 0.3) * 1.5
 		j.Cmd("click Explore EscolherDificuldade 1");
 		Assert.Equal("Normal", j.Texto("txt_dificuldade"));
 		j.Cmd("click Explore Lutar");

@@ -649,12 +649,12 @@ public class Lista_Stages : MonoBehaviour {
                 for (int k = 0; k < 3; k++) {
                     foreach (ItemQuantidade l in loot[i, k][j].firstClear) {
                         if (l.item.Tipo == "pedra") {
-                            l.quantidade = GetQuantidadePedrasStages(i, k, j, true);
+                            l.quantidade = GetQuantidadePedrasStages(i, j, k, true);
                         }
                     }
                     foreach (ItemQuantidade l in loot[i, k][j].loot) {
                         if (l.item.Tipo == "pedra") {
-                            l.quantidade = GetQuantidadePedrasStages(i, k, j, false);
+                            l.quantidade = GetQuantidadePedrasStages(i, j, k, false);
                         }
                     }
                 }
