@@ -1176,8 +1176,8 @@ public class Lista_Stages : MonoBehaviour {
 
             int real_tier = 1;
             int chance_anterior = 0;
-            for (int j = 0; j < 4; j++) {
-                if (r <= tiers[j] + chance_anterior) {
+            for (int j = 0; j < tiers.Length; j++) {
+                if (r < tiers[j] + chance_anterior) {
                     real_tier = j + 1;
                     break;
                 }
