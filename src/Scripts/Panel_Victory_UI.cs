@@ -340,7 +340,7 @@ public class Panel_Victory_UI : MonoBehaviour {
 			if(xp_atual >= Conta.conta.XpMax)
 			{
 
-				xp_offset += xp_temp;
+				xp_offset += Conta.conta.XpMax;
 
 				xp_atual = xp_temp-xp_offset;
 

@@ -167,6 +167,7 @@ public class CampanhaTests
 		Assert.Equal("1/9", j.Texto("txt_estrelas"));
 		int gold = Conta.RecompensaGold(10) + Lista_Stages.RewardsGold(0, 0, 0, false);
 		Assert.Equal(11, c.nivel);
+		Assert.Equal(Lista_Stages.RewardsXP(0, 0, 0, false) - 50, c.xp);
 		Assert.Equal(gold, c.gold);
 		Assert.StartsWith("2-", c.stages);
 		Assert.Equal(3, c.inventory.Split('.').Length - 1);
