@@ -46,7 +46,7 @@ public static partial class Cenas
 
 	static void Camara () {
 		Add<Camera>("Main Camera");
-		Obj("Canvas");
+		Add<Canvas>("Canvas");
 	}
 
 	// The first scene: the logo
