@@ -149,6 +149,10 @@ public class CartasTests
 		Arrastar(j, "FLAMY", -200, 100);
 		Assert.Equal(new[] { "FLAMY", "FLAMY" }, Nomes(j));
 		Arrastar(j, "FLAMY", 0, 100);
+		Arrastar(j, "FLAMY", 0, -300);	// the pair taken out: Fuse does nothing and takes no gold
+		j.Cmd("click Deck_Menu2 Fuse");
+		Arrastar(j, "FLAMY", -200, 100);
+		Arrastar(j, "FLAMY", 0, 100);
 		Assert.Equal("FLAMIREON", Nomes(j).Last());
 		int custo = int.Parse(j.Texto("txt_custo_fusion"));
 		j.Cmd("click Deck_Menu2 Fuse");

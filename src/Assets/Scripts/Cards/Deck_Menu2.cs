@@ -954,6 +954,8 @@ public class Deck_Menu2 : MonoBehaviour
     public void LimparFusion3()
     {
         scroll_fusion3.LimparCartas();
+        custo_fusion = 0;
+        txt_custo_fusion.text = custo_fusion + "";
     }
 
     //Faz a organização dos conteiners das cartas
