@@ -1053,6 +1053,8 @@ public class Deck_Menu2 : MonoBehaviour
 
     public void EnchantCard()
     {
+        if (scroll_enchant.cartas_ui.Count == 0)
+            return;
         if (Conta.conta.Gold >= custo_enchant)
         {
             if (Conta.conta.Pedras[i_elemento_enchant] >= custo_pedras)
