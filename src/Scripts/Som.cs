@@ -30,6 +30,7 @@ public class Som : MonoBehaviour
         else
         {
             Destroy(this.gameObject);
+            return;
         }
 
         TestarSom();
@@ -98,6 +99,7 @@ public class Som : MonoBehaviour
         musicaVS.enabled = ativo;
         UI_Manager.ui_manager.musica = ativo;
 
-        musicaMenu.Play();
+        if (ativo)
+            musicaMenu.Play();
     }
 }
