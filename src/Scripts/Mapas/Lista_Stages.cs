@@ -649,12 +649,12 @@ public class Lista_Stages : MonoBehaviour {
                 for (int k = 0; k < 3; k++) {
                     foreach (ItemQuantidade l in loot[i, k][j].firstClear) {
                         if (l.item.Tipo == "pedra") {
-                            l.quantidade = GetQuantidadePedrasStages(i, k, j, true);
+                            l.quantidade = GetQuantidadePedrasStages(i, j, k, true);
                         }
                     }
                     foreach (ItemQuantidade l in loot[i, k][j].loot) {
                         if (l.item.Tipo == "pedra") {
-                            l.quantidade = GetQuantidadePedrasStages(i, k, j, false);
+                            l.quantidade = GetQuantidadePedrasStages(i, j, k, false);
                         }
                     }
                 }
@@ -1176,8 +1176,8 @@ public class Lista_Stages : MonoBehaviour {
 
             int real_tier = 1;
             int chance_anterior = 0;
-            for (int j = 0; j < 4; j++) {
-                if (r <= tiers[j] + chance_anterior) {
+            for (int j = 0; j < tiers.Length; j++) {
+                if (r < tiers[j] + chance_anterior) {
                     real_tier = j + 1;
                     break;
                 }

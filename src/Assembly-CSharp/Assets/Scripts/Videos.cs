@@ -104,7 +104,6 @@ public class Videos : MonoBehaviour {
 	{
 		Debug.Log( "On Video Finished" );
 		Som.som.musicaMenu.UnPause ();
-		Sucesso ();
 	}
 
 	void OnV4VCResult(bool success, string name, int amount)
@@ -139,10 +138,10 @@ public class Videos : MonoBehaviour {
 
 	void onAdFinishedEvent( AdFinishedEventArgs arg )
 	{
+		Som.som.musicaMenu.UnPause ();
 		if( arg.IsCompletedView )
 		{
 			Sucesso ();
-			Som.som.musicaMenu.UnPause ();
 		}
 	}
 

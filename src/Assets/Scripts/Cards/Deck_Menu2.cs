@@ -954,6 +954,8 @@ public class Deck_Menu2 : MonoBehaviour
     public void LimparFusion3()
     {
         scroll_fusion3.LimparCartas();
+        custo_fusion = 0;
+        txt_custo_fusion.text = custo_fusion + "";
     }
 
     //Faz a organização dos conteiners das cartas
@@ -1051,6 +1053,8 @@ public class Deck_Menu2 : MonoBehaviour
 
     public void EnchantCard()
     {
+        if (scroll_enchant.cartas_ui.Count == 0)
+            return;
         if (Conta.conta.Gold >= custo_enchant)
         {
             if (Conta.conta.Pedras[i_elemento_enchant] >= custo_pedras)
