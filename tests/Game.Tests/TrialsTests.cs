@@ -69,7 +69,7 @@ public class TrialsTests
 	}
 
 	// Locked below level 8; the masters rotate every 10 stages and every 10th stage gives Valor eggs;
-	// short of energy or with a full inventory the fight is refused; a defeat pays a tenth and goes back to Trials.
+	// short of energy or with a full inventory the fight is refused; a defeat pays a tenth of the stage fought and goes back to Trials.
 	[Fact]
 	public void TrialsBloqueioMestresRecusasEDerrota () {
 		string nome = Jogo.Nome("Teo");
@@ -101,7 +101,7 @@ public class TrialsTests
 		j.Cmd("tap");
 		j.Cmd("wait 1");
 		Assert.Equal("Stage <color=#FFEF99FF>11</color>", j.Texto("txt_stage"));
-		Assert.Equal((10, Lista_Stages.TrialsRewardXP(9) / 10, Lista_Stages.TrialsRewardGold(9) / 10, 7), (s.trials, s.xp, s.gold, s.energias));
+		Assert.Equal((10, Lista_Stages.TrialsRewardXP(10) / 10, Lista_Stages.TrialsRewardGold(10) / 10, 7), (s.trials, s.xp, s.gold, s.energias));
 	}
 
 	[Fact]

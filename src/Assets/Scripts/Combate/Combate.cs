@@ -480,8 +480,8 @@ public class Combate : MonoBehaviour
             }
             else
                 panel_victory.GetComponent<Panel_Victory_UI>().SetPainel(true
-                    , Lista_Stages.TrialsRewardXP(Conta.conta.trials - 1) / 10
-                    , Lista_Stages.TrialsRewardGold(Conta.conta.trials - 1) / 10,
+                    , Lista_Stages.TrialsRewardXP(Conta.conta.trials) / 10
+                    , Lista_Stages.TrialsRewardGold(Conta.conta.trials) / 10,
                     false);
         }
         else
