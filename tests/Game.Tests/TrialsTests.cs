@@ -68,7 +68,7 @@ public class TrialsTests
 		Assert.Equal("120", Jogo.Ecra("Panel_Conta/txt_gold"));
 	}
 
-	// Locked below level 8; the masters rotate every 10 stages and every 10th stage gives Valor eggs;
+	// Locked below level 8; the masters rotate every 10 stages and every 10th stage gives Valor eggs, three of them from stage 121;
 	// short of energy or with a full inventory the fight is refused; a defeat pays a tenth of the stage fought and goes back to Trials.
 	[Fact]
 	public void TrialsBloqueioMestresRecusasEDerrota () {
@@ -102,6 +102,9 @@ public class TrialsTests
 		j.Cmd("wait 1");
 		Assert.Equal("Stage <color=#FFEF99FF>11</color>", j.Texto("txt_stage"));
 		Assert.Equal((10, Lista_Stages.TrialsRewardXP(10) / 10, Lista_Stages.TrialsRewardGold(10) / 10, 7), (s.trials, s.xp, s.gold, s.energias));
+		j.Reiniciar(nome, c => c.trials = 120);
+		Abrir(j, "Trials");
+		Assert.Equal("x3", j.Texto("txt_ovos"));
 	}
 
 	[Fact]

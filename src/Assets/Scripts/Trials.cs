@@ -70,7 +70,7 @@ public class Trials : MonoBehaviour {
 			txt_egg.color = new Color32(128,202,254,255);
 		}
 
-		txt_ovos.text = "x" + Lista_Stages.lista_stages.GetOvosTrials(Conta.conta.trials-1);
+		txt_ovos.text = "x" + Lista_Stages.lista_stages.GetOvosTrials(Conta.conta.trials);
 		
 		WWWForm form = new WWWForm();
 		form.AddField("max_jogadores",10);
