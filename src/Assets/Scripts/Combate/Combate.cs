@@ -266,7 +266,7 @@ public class Combate : MonoBehaviour
         {
             toggle_auto.image.sprite = sprite_autoOff;
         }
-        if(jogador.mao_ui.Count > 0)
+        if(auto && jogador.mao_ui.Count > 0)
         JogarCarta(jogador.mao_ui[Random.Range(0, jogador.mao.Count - 1)]);
     }
 
