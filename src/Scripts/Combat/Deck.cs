@@ -18,7 +18,7 @@ public class Deck {
     }
 
     public Deck(Deck Deck) {
-        this.deck = Deck.deck;
+        this.deck = new List<Carta>(Deck.deck);
         this.Nome = Deck.Nome;
     }
 
