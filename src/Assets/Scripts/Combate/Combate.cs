@@ -224,7 +224,7 @@ public class Combate : MonoBehaviour
 				mao_anim.Play("mao_cima");
                 if (auto)
                 {
-                    JogarCarta(jogador.mao_ui[Random.Range(0, jogador.mao.Count - 1)]);
+                    JogarCarta(jogador.mao_ui[Random.Range(0, jogador.mao.Count)]);
                 }
             }
             else
@@ -267,7 +267,7 @@ public class Combate : MonoBehaviour
             toggle_auto.image.sprite = sprite_autoOff;
         }
         if(auto && jogador.mao_ui.Count > 0)
-        JogarCarta(jogador.mao_ui[Random.Range(0, jogador.mao.Count - 1)]);
+        JogarCarta(jogador.mao_ui[Random.Range(0, jogador.mao.Count)]);
     }
 
     public void JogarCarta(Carta_UI carta_ui) {
