@@ -330,8 +330,8 @@ public class Carta
 	public int CalcularForcaBoost(Carta carta)
 	{
 		int boost = 0;
-		boost += Mathf.CeilToInt(carta.Dano_Boost/2);
-		boost += Mathf.CeilToInt(carta.Vida_Boost/2);
+		boost += Mathf.CeilToInt(carta.Dano_Boost/2f);
+		boost += Mathf.CeilToInt(carta.Vida_Boost/2f);
 		return boost;
 	}
 
