@@ -250,8 +250,8 @@ public class Trials : MonoBehaviour {
 		for (int i = 1 ; i <= Conta.conta.trials+1 ; i++){
 
 			number++;
-			if (number>=40){
-				number = 0;
+			if (number>40){
+				number = 1;
 			}
 
 			if (number<=10){
