@@ -772,6 +772,8 @@ public class Combate : MonoBehaviour
             Invoke("DesativarSurrender", 0.4f);
         
         Time.timeScale = 1;
+        if(faseTurno == FaseTurno.Combate)
+            Time.timeScale = speed;
     }
     public void DesativarSurrender()
     {
