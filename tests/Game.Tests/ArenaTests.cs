@@ -7,12 +7,12 @@ using Xunit;
 // The Arena: opening it, ranked and friendly PvP, the battle logs and profiles, the refill panel and the season's end.
 public class ArenaTests
 {
-	// A player at level 3 (with the given trophies) starts again in the Arena
+	// A player at level 3 (with the given trophies, and four- and five-star cards that beat a starter deck) starts again in the Arena
 	static Jogo Arena (string nome, int trofeus = 0, Action<Jogo> antes = null) {
 		Jogo j = new Jogo();
 		j.Entrar(nome);
 		antes?.Invoke(j);
-		j.Reiniciar(nome, c => { c.nivel = 3; c.trofeusPvp = trofeus; });
+		j.Reiniciar(nome, c => { c.nivel = 3; c.trofeusPvp = trofeus; c.deck = "17-0-0-.18-0-0-.34-0-0-.35-0-0-."; });
 		j.Cmd("click Menu Arena");
 		j.Cmd("wait 1");
 		return j;
