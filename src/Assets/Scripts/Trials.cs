@@ -70,7 +70,7 @@ public class Trials : MonoBehaviour {
 			txt_egg.color = new Color32(128,202,254,255);
 		}
 
-		txt_ovos.text = "x" + Lista_Stages.lista_stages.GetOvosTrials(Conta.conta.trials-1);
+		txt_ovos.text = "x" + Lista_Stages.lista_stages.GetOvosTrials(Conta.conta.trials);
 		
 		WWWForm form = new WWWForm();
 		form.AddField("max_jogadores",10);
@@ -250,8 +250,8 @@ public class Trials : MonoBehaviour {
 		for (int i = 1 ; i <= Conta.conta.trials+1 ; i++){
 
 			number++;
-			if (number>=40){
-				number = 0;
+			if (number>40){
+				number = 1;
 			}
 
 			if (number<=10){

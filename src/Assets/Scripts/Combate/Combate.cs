@@ -224,7 +224,7 @@ public class Combate : MonoBehaviour
 				mao_anim.Play("mao_cima");
                 if (auto)
                 {
-                    JogarCarta(jogador.mao_ui[Random.Range(0, jogador.mao.Count - 1)]);
+                    JogarCarta(jogador.mao_ui[Random.Range(0, jogador.mao.Count)]);
                 }
             }
             else
@@ -266,8 +266,8 @@ public class Combate : MonoBehaviour
         {
             toggle_auto.image.sprite = sprite_autoOff;
         }
-        if(jogador.mao_ui.Count > 0)
-        JogarCarta(jogador.mao_ui[Random.Range(0, jogador.mao.Count - 1)]);
+        if(auto && jogador.mao_ui.Count > 0)
+        JogarCarta(jogador.mao_ui[Random.Range(0, jogador.mao.Count)]);
     }
 
     public void JogarCarta(Carta_UI carta_ui) {
@@ -480,8 +480,8 @@ public class Combate : MonoBehaviour
             }
             else
                 panel_victory.GetComponent<Panel_Victory_UI>().SetPainel(true
-                    , Lista_Stages.TrialsRewardXP(Conta.conta.trials - 1) / 10
-                    , Lista_Stages.TrialsRewardGold(Conta.conta.trials - 1) / 10,
+                    , Lista_Stages.TrialsRewardXP(Conta.conta.trials) / 10
+                    , Lista_Stages.TrialsRewardGold(Conta.conta.trials) / 10,
                     false);
         }
         else
@@ -772,6 +772,8 @@ public class Combate : MonoBehaviour
             Invoke("DesativarSurrender", 0.4f);
         
         Time.timeScale = 1;
+        if(faseTurno == FaseTurno.Combate)
+            Time.timeScale = speed;
     }
     public void DesativarSurrender()
     {
