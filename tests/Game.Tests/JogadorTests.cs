@@ -176,11 +176,12 @@ public class JogadorTests
 		Sprite antes = Ecra<Image>("img_Avatar").sprite;
 		j.Cmd("type nome Zed");
 		// The photo's link: an image served on this machine
+		string fotos = Jogo.servidor.Url.Replace("php", "fotos");
 		using var foto = new System.Net.HttpListener();
-		foto.Prefixes.Add(Jogo.servidor.Url.Replace("php", "fotos"));
+		foto.Prefixes.Add(fotos);
 		foto.Start();
 		foto.GetContextAsync().ContinueWith(t => { t.Result.Response.OutputStream.Write(new byte[64]); t.Result.Response.Close(); });
-		j.Cmd("type foto " + Jogo.servidor.Url.Replace("php", "fotos") + "foto.png");
+		j.Cmd("type foto " + fotos + "foto.png");
 		j.Cmd("click PanelChange SetPanel");
 		Assert.Empty(Comandos.Objetos("Panel_Change"));
 		Assert.NotSame(antes, Ecra<Image>("img_Avatar").sprite);
