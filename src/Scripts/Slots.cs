@@ -8,12 +8,12 @@ public class Slots : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        MostrarSlots(mostrar);
-
         for (int i = 0; i < slots.Length; i++)
         {
             slots[i].id = i;
         }
+
+        MostrarSlots(mostrar);
     }
 
     // Update is called once per frame
