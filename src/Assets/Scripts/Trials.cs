@@ -196,6 +196,7 @@ public class Trials : MonoBehaviour {
 				}
 			}else{
 				forcaMaxAux = forcaMax;
+				forcaMinAux = forcaMin;
 				d.deck.Add(c);
 			}
 		}

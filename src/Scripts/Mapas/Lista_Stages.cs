@@ -1342,6 +1342,7 @@ public class Lista_Stages : MonoBehaviour {
 
             if (c != null) {
                 forcaMaxTemp = forcaMax;
+                forcaMinTemp = forcaMin;
                 deck.deck.Add(c);
             }
             else {
