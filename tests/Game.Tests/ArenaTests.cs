@@ -19,7 +19,7 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void J24_ArenaBloqueadaAbaixoDoNivel3EMostraTrofeusRankEEnergias () {
+	public void ArenaBloqueadaAbaixoDoNivel3EMostraTrofeusRankEEnergias () {
 		string nome = Jogo.Nome("Ana");
 		using Jogo j = Arena(nome, 70, j0 => Assert.Equal("Locked", j0.Texto("txt_titulo_arena")));
 		Assert.Contains("scenes: Arena", j.Cmd("show"));
@@ -32,7 +32,7 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void J25_LutaRankedGastaEnergiaMostraVSEGuardaOResultadoNosDois () {
+	public void LutaRankedGastaEnergiaMostraVSEGuardaOResultadoNosDois () {
 		string bob = Jogo.Nome("Bob"), ana = Jogo.Nome("Ana");
 		Assert.Equal("success", Jogo.Post("RegistarNome.php", ("username", bob)));
 		Jogo.servidor.Conta(bob).trofeusPvp = 5020;
@@ -70,7 +70,7 @@ public class ArenaTests
 
 	// A ranked defeat: trophies down, 2 tokens, no pick, straight back to the Arena, and the server agrees with the screen
 	[Fact]
-	public void J25_DerrotaRankedTiraTrofeusDa2TokensEVoltaAArena () {
+	public void DerrotaRankedTiraTrofeusDa2TokensEVoltaAArena () {
 		string bob = Jogo.Nome("Bob"), ana = Jogo.Nome("Ana");
 		Jogo.Post("RegistarNome.php", ("username", bob));
 		ContaServidor b = Jogo.servidor.Conta(bob);
@@ -96,7 +96,7 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void J28_SemEnergiasPvpMostraORefillEFica () {
+	public void SemEnergiasPvpMostraORefillEFica () {
 		string nome = Jogo.Nome("Caio");
 		using Jogo j = Arena(nome);
 		Jogo.servidor.Conta(nome).energiasPvp = 0;
@@ -110,7 +110,7 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void J27_J49_J18_J26_BattleLogAbrePerfilEDueloAmigavelNaoMudaTrofeus () {
+	public void BattleLogAbrePerfilEDueloAmigavelNaoMudaTrofeus () {
 		string bob = Jogo.Nome("Bob"), ana = Jogo.Nome("Ana");
 		Jogo.Post("RegistarNome.php", ("username", bob));
 		using Jogo j = Arena(ana, 20);
@@ -159,7 +159,7 @@ public class ArenaTests
 	}
 
 	[Fact]
-	public void J29_FimDaSeasonMostraRankERecompensaECreditaUmaVez () {
+	public void FimDaSeasonMostraRankERecompensaECreditaUmaVez () {
 		string nome = Jogo.Nome("Dora");
 		using Jogo j = Arena(nome, 30);
 		double season = Jogo.servidor.SeasonSegundos;

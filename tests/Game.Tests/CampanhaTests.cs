@@ -25,7 +25,7 @@ public class CampanhaTests
 	}
 
 	[Fact]
-	public void J10_J11_J12_MenuAbreExploreComProgressoEDicas () {
+	public void MenuAbreExploreComProgressoEDicas () {
 		using var j = new Jogo();
 		j.Entrar(Jogo.Nome("Ana"));
 		Assert.Equal("Start your adventure here!", j.Texto("txt_tut"));
@@ -41,7 +41,7 @@ public class CampanhaTests
 	}
 
 	[Fact]
-	public void J13_ZonaAbreStagesPagaEnergiaECombate () {
+	public void ZonaAbreStagesPagaEnergiaECombate () {
 		using var j = new Jogo();
 		string nome = Jogo.Nome("Bia");
 		j.Entrar(nome);
@@ -64,7 +64,7 @@ public class CampanhaTests
 	}
 
 	[Fact]
-	public void J13_SemEnergiaMostraNotEnoughEFica () {
+	public void SemEnergiaMostraNotEnoughEFica () {
 		string nome = Jogo.Nome("Caio");
 		using Jogo j = Jogo.Comecar(nome, c => c.energias = 0);
 		Zona0(j);
@@ -76,7 +76,7 @@ public class CampanhaTests
 	}
 
 	[Fact]
-	public void J14_CartaArrastadaParaSlotJogaLongeVoltaEBatalhaAcaba () {
+	public void CartaArrastadaParaSlotJogaLongeVoltaEBatalhaAcaba () {
 		using var j = new Jogo();
 		j.Entrar(Jogo.Nome("Dani"));
 		Lutar(j);
@@ -95,7 +95,7 @@ public class CampanhaTests
 	}
 
 	[Fact]
-	public void J15_J16_J17_AutoVelocidadePausaEDesistir () {
+	public void AutoVelocidadePausaEDesistir () {
 		using var j = new Jogo();
 		string nome = Jogo.Nome("Edu");
 		j.Entrar(nome);
@@ -128,7 +128,7 @@ public class CampanhaTests
 	}
 
 	[Fact]
-	public void J18_PerfilDoJogadorNaBarraDeCombate () {
+	public void PerfilDoJogadorNaBarraDeCombate () {
 		string nome = Jogo.Nome("Fil");
 		using Jogo j = Jogo.Comecar(nome, c => c.stages = "8-" + c.stages.Substring(2));
 		Lutar(j);
@@ -141,7 +141,7 @@ public class CampanhaTests
 	}
 
 	[Fact]
-	public void J45_J58_J59_VitoriaSobeNivelDaLootEGuardaNoServidor () {
+	public void VitoriaSobeNivelDaLootEGuardaNoServidor () {
 		string nome = Jogo.Nome("Gil");
 		using Jogo j = Jogo.Comecar(nome, s => { s.nivel = 10; s.xp = Conta.CalcularXpMax(10) - 50; });
 		var c = Jogo.servidor.Conta(nome);

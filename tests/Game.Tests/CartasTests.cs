@@ -4,7 +4,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// Cards and deck (J30-J38, J40): the deck editor of Deck_Novo and the card pop-ups, against the server stand-in.
+// Cards and deck: the deck editor of Deck_Novo and the card pop-ups, against the server stand-in.
 // Cards by index in Lista_Cartas: 0 Flamy, 1 Ashdin, 2 Flary, 3 Pigloo (Fire 1*), 7 Flamireon (Fire 2*), 13 Flamirak (Fire 3*), 19 Bitric (Water 1*).
 public class CartasTests
 {
@@ -29,7 +29,7 @@ public class CartasTests
 	}
 
 	[Fact]
-	public void J30_J31_MoverCartasEntreDeckEInventarioEConfirmar () {
+	public void MoverCartasEntreDeckEInventarioEConfirmar () {
 		using Jogo j = Editor("0-0-0-.1-0-0-.", "2-0-0-.19-0-0-.3-0-0-.");
 		Assert.Equal("Deck: 2/4", j.Texto("txt_Deck"));
 		Assert.Contains("txt_empty: lvl <color=#ACEDFFFF>5</color>", Comandos.Ecra());
@@ -59,7 +59,7 @@ public class CartasTests
 	}
 
 	[Fact]
-	public void J32_FiltrarPorElementoEEstrelasEOrdenar () {
+	public void FiltrarPorElementoEEstrelasEOrdenar () {
 		using Jogo j = Editor("1-0-0-.", "19-0-1-.13-0-0-.0-500-0-.7-0-0-.");
 		j.Cmd("click Deck_Menu2 AbrirPanelFilter");
 		foreach (string t in new[] { "elemento (0)", "estrela (0)", "estrela (1)" })
@@ -85,7 +85,7 @@ public class CartasTests
 	}
 
 	[Fact]
-	public void J33_TreinarComCartaDoDeckDepoisDaConfirmacao () {
+	public void TreinarComCartaDoDeckDepoisDaConfirmacao () {
 		using Jogo j = Editor("0-0-0-.1-0-0-.", "13-0-0-.19-0-0-.", 1000);
 		j.Cmd("click Btn_Train Clique");
 		Arrastar(j, "FLAMIRAK", -200, 100);
@@ -121,7 +121,7 @@ public class CartasTests
 	}
 
 	[Fact]
-	public void J34_EncantarComOuroEPedrasAteAsEstrelas () {
+	public void EncantarComOuroEPedrasAteAsEstrelas () {
 		using Jogo j = Editor("1-0-0-.", "13-0-0-.0-0-1-.", 1000, "20-0-0-0-0-0-0-.");
 		j.Cmd("click Btn_Enhance Clique");
 		Arrastar(j, "FLAMY", -100, 100);
@@ -143,7 +143,7 @@ public class CartasTests
 	}
 
 	[Fact]
-	public void J35_J38_FundirDuasCartasEAColecaoMostraOResultado () {
+	public void FundirDuasCartasEAColecaoMostraOResultado () {
 		using Jogo j = Editor("1-0-0-.", "0-0-0-.0-0-0-.3-0-0-.", 1000);
 		j.Cmd("click Btn_Fuse Clique");
 		Arrastar(j, "FLAMY", -200, 100);
@@ -166,7 +166,7 @@ public class CartasTests
 	}
 
 	[Fact]
-	public void J36_J37_DetalhesDaCartaEVender () {
+	public void DetalhesDaCartaEVender () {
 		using Jogo j = Editor("1-0-0-.", "0-0-0-.3-0-0-.");
 		j.Cmd("click Carta_UI_Visual#" + Array.IndexOf(Nomes(j), "FLAMY") + " Clicar");
 		Assert.Equal("Scorch", j.Texto("txt_Nome"));
@@ -192,7 +192,7 @@ public class CartasTests
 	}
 
 	[Fact]
-	public void J40_InventarioCheioLevaAoEditor () {
+	public void InventarioCheioLevaAoEditor () {
 		using Jogo j = Editor("0-0-0-.1-0-0-.", string.Concat(Enumerable.Repeat("19-0-0-.", 100)));
 		j.Cmd("click Panel_Conta_UI Back");
 		j.Cmd("click UI_Manager SetPainelInventoryFull");

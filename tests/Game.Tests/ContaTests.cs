@@ -1,6 +1,6 @@
 using Xunit;
 
-// The start, login and the account (issue 3).
+// The start, login and the account.
 public class ContaTests
 {
 	[Fact]
@@ -55,7 +55,7 @@ public class ContaTests
 		string nome = Jogo.Nome("Eva");
 		using Jogo j = new Jogo();
 		j.Entrar(nome);
-		// Renamed on the debug panel (J60) to a name the server does not know: it refuses the next save and Facebook sync
+		// Renamed on the debug panel to a name the server does not know: it refuses the next save and Facebook sync
 		j.Cmd("type nome " + Jogo.Nome("Out"));
 		j.Cmd("click PanelChange SetPanel");
 		j.Cmd("click LikeFacebook Like");

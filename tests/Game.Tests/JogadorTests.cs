@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Achievements, talents, spells, settings, language and the Menu's small panels (J5, J7, J46-J48, J50-J53, J55, J57, J60).
+// Achievements, talents, spells, settings, language and the Menu's small panels.
 public class JogadorTests
 {
 	static T Ecra<T> (string nome) where T : Component {
@@ -12,7 +12,7 @@ public class JogadorTests
 	}
 
 	[Fact]
-	public void J46_ConquistaProntaColhidaUmaVez () {
+	public void ConquistaProntaColhidaUmaVez () {
 		string nome = Jogo.Nome("Ach");
 		using Jogo j = Jogo.Comecar(nome, c => c.nivel = 10);
 		Assert.Equal("1", j.Texto("txt_achieves"));
@@ -33,7 +33,7 @@ public class JogadorTests
 	}
 
 	[Fact]
-	public void J46_InventarioCheioNaoColhe () {
+	public void InventarioCheioNaoColhe () {
 		string nome = Jogo.Nome("Full");
 		using Jogo j = Jogo.Comecar(nome, c => { c.nivel = 10; c.inventory = string.Concat(Enumerable.Repeat("0-0-0-.", 100)); });
 		j.Cmd("click Menu Achievements");
@@ -44,7 +44,7 @@ public class JogadorTests
 	}
 
 	[Fact]
-	public void J47_TalentosSobemGuardamEChegamAsCartas () {
+	public void TalentosSobemGuardamEChegamAsCartas () {
 		string nome = Jogo.Nome("Tal");
 		using Jogo j = Jogo.Comecar(nome, c => c.talent_points = 3);
 		j.Cmd("click Menu Player");
@@ -68,7 +68,7 @@ public class JogadorTests
 	static string Slot (int i) { return Ecra<Spell_Equipado>("Spell_Equipado (" + i + ")").txt_nome.text; }
 
 	[Fact]
-	public void J48_FeiticosNosEspacosQueONivelAbre () {
+	public void FeiticosNosEspacosQueONivelAbre () {
 		using var j = new Jogo();
 		string nome = Jogo.Nome("Spl");
 		j.Entrar(nome);
@@ -91,7 +91,7 @@ public class JogadorTests
 	}
 
 	[Fact]
-	public void J50_J51_SomDesligadoFicaNoNovoInicio () {
+	public void SomDesligadoFicaNoNovoInicio () {
 		using var j = new Jogo();
 		j.Entrar(Jogo.Nome("Som"));
 		Assert.True(Som.som.musicaMenu.isPlaying);
@@ -112,7 +112,7 @@ public class JogadorTests
 	}
 
 	[Fact]
-	public void J52_TextosEmPortuguesComOSistemaEmPortugues () {
+	public void TextosEmPortuguesComOSistemaEmPortugues () {
 		Environment.SetEnvironmentVariable("SYSTEM_LANGUAGE", "Portuguese");
 		try {
 			using var j = new Jogo();
@@ -132,7 +132,7 @@ public class JogadorTests
 	}
 
 	[Fact]
-	public void J53_J55_J57_CreditosDicasESocial () {
+	public void CreditosDicasESocial () {
 		using var j = new Jogo();
 		string nome = Jogo.Nome("Soc");
 		j.Entrar(nome);
@@ -153,7 +153,7 @@ public class JogadorTests
 	}
 
 	[Fact]
-	public void J5_J7_FacebookLigadoEGosto () {
+	public void FacebookLigadoEGosto () {
 		using var j = new Jogo();
 		string nome = Jogo.Nome("Fb");
 		j.Entrar(nome);
@@ -170,7 +170,7 @@ public class JogadorTests
 	}
 
 	[Fact]
-	public void J60_MudarNomeEFoto () {
+	public void MudarNomeEFoto () {
 		using var j = new Jogo();
 		j.Entrar(Jogo.Nome("Chg"));
 		Sprite antes = Ecra<Image>("img_Avatar").sprite;
@@ -189,7 +189,7 @@ public class JogadorTests
 	}
 
 	[Fact]
-	public void J61_BatalhaDiretaDoMenuContraOUltimoAdversario () {
+	public void BatalhaDiretaDoMenuContraOUltimoAdversario () {
 		using var j = new Jogo();
 		j.Entrar(Jogo.Nome("Rai"));
 		j.Cmd("click Menu Explore");

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules the jobs rest on, with the data lists of the Splash scene loaded.
+// The game's rules, with the data lists of the Splash scene loaded.
 public class RegrasTests
 {
 	public class Recetor : MonoBehaviour

@@ -24,7 +24,7 @@ public class TrialsTests
 	}
 
 	[Fact]
-	public void J19_TrialsMostraMestreCustoPoderETop10 () {
+	public void TrialsMostraMestreCustoPoderETop10 () {
 		string rival = Rival(c => c.trials = 10000);
 		string nome = Jogo.Nome("Tia");
 		using Jogo j = Jogo.Comecar(nome, c => c.nivel = 8);
@@ -38,7 +38,7 @@ public class TrialsTests
 	}
 
 	[Fact]
-	public void J20_VitoriaNoTrialPagaEnergiaDaOvosESobeOStage () {
+	public void VitoriaNoTrialPagaEnergiaDaOvosESobeOStage () {
 		string nome = Jogo.Nome("Tom");
 		using Jogo j = Jogo.Comecar(nome, c => { c.nivel = 8; c.deck = DeckForte; });
 		ContaServidor s = Jogo.servidor.Conta(nome);
@@ -108,7 +108,7 @@ public class TrialsTests
 	}
 
 	[Fact]
-	public void J21_HoloChamberMostraMonstroDanoToquesETop10 () {
+	public void HoloChamberMostraMonstroDanoToquesETop10 () {
 		string rival = Rival(c => c.clicker_kills = 10000);
 		using Jogo j = Jogo.Comecar(Jogo.Nome("Hugo"), c => c.nivel = 5);
 		Abrir(j, "Clicker");
@@ -120,7 +120,7 @@ public class TrialsTests
 	}
 
 	[Fact]
-	public void J22_ToquesDaoRecompensaEMatarDaACartaEONovoMonstro () {
+	public void ToquesDaoRecompensaEMatarDaACartaEONovoMonstro () {
 		string nome = Jogo.Nome("Iva");
 		using Jogo j = Jogo.Comecar(nome, c => c.nivel = 5);
 		ContaServidor s = Jogo.servidor.Conta(nome);
@@ -147,7 +147,7 @@ public class TrialsTests
 	}
 
 	[Fact]
-	public void J23_SemToquesAbreORefillEORefillDiarioRepoe () {
+	public void SemToquesAbreORefillEORefillDiarioRepoe () {
 		string nome = Jogo.Nome("Joao");
 		using Jogo j = Jogo.Comecar(nome, c => { c.nivel = 5; c.clicker_toques = 0; });
 		ContaServidor s = Jogo.servidor.Conta(nome);
