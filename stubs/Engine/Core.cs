@@ -39,7 +39,7 @@ namespace UnityEngine
 		{
 			GameObject go = original as GameObject ?? ((Component)(Object)original).gameObject;
 			var mapa = new Dictionary<Object, Object>();
-			GameObject copia = Player.Copiar(go, parent, mapa);
+			Player.Copiar(go, parent, mapa);
 			return (T)mapa[original];
 		}
 
