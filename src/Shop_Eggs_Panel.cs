@@ -54,10 +54,10 @@ public class Shop_Eggs_Panel : MonoBehaviour
         Conta.conta.panel_conta_ui.AtualizarTextos();
         Conta.conta.panel_conta_ui.TestarScene();
         Conta.conta.panel_conta_ui.anim.Play("intro_contaTop", 0, 0f);
-        foreach (eggsRandomAnim current in this.eggs)
+        foreach (eggsRandomAnim egg in this.eggs)
         {
-            current.img.sprite = this.ovos[(int)this.curr];
-            current.Invoke("Anim", UnityEngine.Random.Range(0f, 1f));
+            egg.img.sprite = this.ovos[(int)this.curr];
+            egg.Invoke("Anim", UnityEngine.Random.Range(0f, 1f));
         }
         if (cur == Currency.Gold)
         {

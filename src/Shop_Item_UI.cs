@@ -94,8 +94,7 @@ public class Shop_Item_UI : MonoBehaviour
 		{
 			if (Conta.conta.Gold >= this.custo)
 			{
-				Conta conta = Conta.conta;
-				conta.Gold -= (int)this.custo;
+				Conta.conta.Gold -= (int)this.custo;
 				this.GetReceber();
 			}
 			else
@@ -107,8 +106,7 @@ public class Shop_Item_UI : MonoBehaviour
 		{
 			if (Conta.conta.Gems >= this.custo)
 			{
-				Conta conta = Conta.conta;
-				conta.Gems -= (int)this.custo;
+				Conta.conta.Gems -= (int)this.custo;
 				this.GetReceber();
 			}
 			else
@@ -120,8 +118,7 @@ public class Shop_Item_UI : MonoBehaviour
 		{
 			if (Conta.conta.PvpTokens >= this.custo)
 			{
-				Conta conta = Conta.conta;
-				conta.PvpTokens -= (int)this.custo;
+				Conta.conta.PvpTokens -= (int)this.custo;
 				this.GetReceber();
 			}
 			else

@@ -201,7 +201,7 @@ public class Panel_Victory_UI : MonoBehaviour {
 			}
 			else
 			{
-				UI_Manager.ui_manager.SetPainelNewItem(Lista_Stages.lista_stages.GetItemsOvo(Lista_Stages.lista_stages.GetTrialsTipoOvo((int)Conta.conta.trials-1), Lista_Stages.lista_stages.GetOvosTrials((int)Conta.conta.trials-1)), true, true, Lista_Stages.lista_stages.GetTrialsTipoOvo((int)Conta.conta.trials-1), GravarSair);
+				UI_Manager.ui_manager.SetPainelNewItem(Lista_Stages.lista_stages.GetItemsOvo(Lista_Stages.lista_stages.GetTrialsTipoOvo(Conta.conta.trials-1), Lista_Stages.lista_stages.GetOvosTrials(Conta.conta.trials-1)), true, true, Lista_Stages.lista_stages.GetTrialsTipoOvo(Conta.conta.trials-1), GravarSair);
 			}
 
 			
@@ -348,7 +348,7 @@ public class Panel_Victory_UI : MonoBehaviour {
 
 				txt_nivel.text = Conta.conta.Nivel+"";
 				txt_xp.text = (int)xp_atual+"/"+Conta.conta.XpMax;
-				barra_xp.fillAmount = ((float)(xp_atual))/((float)Conta.conta.XpMax);
+				barra_xp.fillAmount = xp_atual/((float)Conta.conta.XpMax);
 
 				Conta.conta.levelingUp = true;
 				UI_Manager.ui_manager.SetPainelLevelUp(null);
@@ -363,13 +363,13 @@ public class Panel_Victory_UI : MonoBehaviour {
 			}
 
 			txt_xp.text = (int)xp_atual+"/"+Conta.conta.XpMax;
-			barra_xp.fillAmount = ((float)(xp_atual))/((float)Conta.conta.XpMax);
+			barra_xp.fillAmount = xp_atual/((float)Conta.conta.XpMax);
 			yield return new WaitForEndOfFrame();
 		}
 
 		Conta.conta.Xp = (int)xp_atual;
 		txt_xp.text = (int)xp_atual+"/"+Conta.conta.XpMax;
-		barra_xp.fillAmount = ((float)(xp_atual))/((float)Conta.conta.XpMax);
+		barra_xp.fillAmount = xp_atual/((float)Conta.conta.XpMax);
 
 		yield return new WaitForSeconds(0.5f);
 

@@ -58,12 +58,12 @@ public class Spell_UI : MonoBehaviour
 
                 if (!Buff)
                 {
-                    fill_temp = (float)Cooldown / (float)CooldownTotal;
+                    fill_temp = (float)Cooldown / CooldownTotal;
                 }
                 else
                 {
 
-                    fill_temp = 1 - (float)Cooldown / (float)CooldownTotal;
+                    fill_temp = 1 - (float)Cooldown / CooldownTotal;
                 }
 
                 StopCoroutine("LerpFill");

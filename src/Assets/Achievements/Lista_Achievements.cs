@@ -290,122 +290,122 @@ public class Lista_Achievements : MonoBehaviour
         achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Trials; }).valor = Conta.conta.trials;
         achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Clicker; }).valor = Conta.conta.clicker_kills;
 
-        int fodase = Conta.conta.Stages[0] - 1;
-        if (fodase <= 0)
+        int estrelas = Conta.conta.Stages[0] - 1;
+        if (estrelas <= 0)
         {
-            fodase = 0;
+            estrelas = 0;
         }
-        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona1; }).valor = fodase;
+        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona1; }).valor = estrelas;
 
-        fodase = Conta.conta.Stages[1] - 1;
-        if (fodase <= 0)
+        estrelas = Conta.conta.Stages[1] - 1;
+        if (estrelas <= 0)
         {
-            fodase = 0;
+            estrelas = 0;
         }
-        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona2; }).valor = fodase;
+        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona2; }).valor = estrelas;
 
-        fodase = Conta.conta.Stages[2] - 1;
-        if (fodase <= 0)
+        estrelas = Conta.conta.Stages[2] - 1;
+        if (estrelas <= 0)
         {
-            fodase = 0;
+            estrelas = 0;
         }
-        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona3; }).valor = fodase;
+        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona3; }).valor = estrelas;
 
-        fodase = Conta.conta.Stages[3] - 1;
-        if (fodase <= 0)
+        estrelas = Conta.conta.Stages[3] - 1;
+        if (estrelas <= 0)
         {
-            fodase = 0;
+            estrelas = 0;
         }
-        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona4; }).valor = fodase;
+        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona4; }).valor = estrelas;
 
-        fodase = Conta.conta.Stages[4] - 1;
-        if (fodase <= 0)
+        estrelas = Conta.conta.Stages[4] - 1;
+        if (estrelas <= 0)
         {
-            fodase = 0;
+            estrelas = 0;
         }
-        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona5; }).valor = fodase;
+        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona5; }).valor = estrelas;
 
-        fodase = Conta.conta.Stages[5] - 1;
-        if (fodase <= 0)
+        estrelas = Conta.conta.Stages[5] - 1;
+        if (estrelas <= 0)
         {
-            fodase = 0;
+            estrelas = 0;
         }
-        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona6; }).valor = fodase;
+        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona6; }).valor = estrelas;
 
-        fodase = Conta.conta.Stages[6] - 1;
-        if (fodase <= 0)
+        estrelas = Conta.conta.Stages[6] - 1;
+        if (estrelas <= 0)
         {
-            fodase = 0;
+            estrelas = 0;
         }
-        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona7; }).valor = fodase;
+        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona7; }).valor = estrelas;
 
-        fodase = Conta.conta.Stages[7] - 1;
-        if (fodase <= 0)
+        estrelas = Conta.conta.Stages[7] - 1;
+        if (estrelas <= 0)
         {
-            fodase = 0;
+            estrelas = 0;
         }
-        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona8; }).valor = fodase;
+        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona8; }).valor = estrelas;
 
-        fodase = Conta.conta.Stages[8] - 1;
-        if (fodase <= 0)
+        estrelas = Conta.conta.Stages[8] - 1;
+        if (estrelas <= 0)
         {
-            fodase = 0;
+            estrelas = 0;
         }
-        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona9; }).valor = fodase;
+        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona9; }).valor = estrelas;
 
-        fodase = Conta.conta.Stages[9] - 1;
-        if (fodase <= 0)
+        estrelas = Conta.conta.Stages[9] - 1;
+        if (estrelas <= 0)
         {
-            fodase = 0;
+            estrelas = 0;
         }
-        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona10; }).valor = fodase;
+        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona10; }).valor = estrelas;
 
-        fodase = Conta.conta.Stages[10] - 1;
-        if (fodase <= 0)
+        estrelas = Conta.conta.Stages[10] - 1;
+        if (estrelas <= 0)
         {
-            fodase = 0;
+            estrelas = 0;
         }
-        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona11; }).valor = fodase;
+        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona11; }).valor = estrelas;
 
-        fodase = Conta.conta.Stages[11] - 1;
-        if (fodase <= 0)
+        estrelas = Conta.conta.Stages[11] - 1;
+        if (estrelas <= 0)
         {
-            fodase = 0;
+            estrelas = 0;
         }
-        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona12; }).valor = fodase;
+        achieves.Find(delegate (Achievement a) { return a.tipo == Tipo_Achieve.Zona12; }).valor = estrelas;
     }
 
 
     public int TestarPodeColect()
     {
-        int num = 0;
+        int prontos = 0;
         for (int i = 0; i < achieves.Count; i++)
         {
             if (achieves[i].ready_colect)
             {
-                num++;
+                prontos++;
             }
         }
-        return num;
+        return prontos;
     }
 
     public int GetNachieves()
     {
-        int num = 0;
+        int total = 0;
         foreach (Achievement a in achieves)
         {
-            num += a.niveis;
+            total += a.niveis;
         }
-        return num;
+        return total;
     }
 
     public int GetAchievesFeitos()
     {
-        int num = 0;
+        int feitos = 0;
         for (int i = 0; i < achieves.Count; i++)
         {
-            num += achieves[i].collected;
+            feitos += achieves[i].collected;
         }
-        return num;
+        return feitos;
     }
 }

@@ -35,7 +35,7 @@ public class Panel_Fusao_UI : MonoBehaviour
             {
                 //cria o ui instancia do prefab
 
-                GameObject carta_ui_instancia = Instantiate(UI_Manager.ui_manager.carta_prefab) as GameObject;
+                GameObject carta_ui_instancia = Instantiate(UI_Manager.ui_manager.carta_prefab);
                 carta_ui_instancia.transform.SetParent(pos[i].transform, false);
                 carta_ui_instancia.transform.GetComponent<RectTransform>().anchoredPosition = Vector3.zero;
 

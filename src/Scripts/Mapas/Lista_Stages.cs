@@ -728,7 +728,7 @@ public class Lista_Stages : MonoBehaviour {
             }
             else if (result.Substring(i, 1) == "." && entered) {
                 k = 0;
-                AdicionarCarta(zona, dif, stage, nome_carta, nivel, upgrades);
+                AdicionarCarta(zona, stage, dif, nome_carta, nivel, upgrades);
                 h = i;
             }
             else if (result.Substring(i, 1) == "!") {
@@ -737,11 +737,11 @@ public class Lista_Stages : MonoBehaviour {
             }
             else if (result.Substring(i, 1) == "?") {
                 entered = false;
-                stage++;
+                dif++;
             }
             else if (result.Substring(i, 1) == "%") {
-                stage = 0;
-                dif++;
+                dif = 0;
+                stage++;
             }
             else if (result.Substring(i, 1) == "$") {
                 stage = 0;

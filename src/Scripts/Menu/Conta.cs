@@ -142,7 +142,7 @@ public class Conta : MonoBehaviour {
 
             Pedras = new int[Elementos.n_elementos];
 
-            Stages = new int[15];
+            Stages = new int[Lista_Stages.n_zonas];
 
             for (int p = 0; p < Pedras.Length; p++) {
                 Pedras[p] = int.Parse(dados[1, p]);
@@ -192,10 +192,10 @@ public class Conta : MonoBehaviour {
                 social[z] = int.Parse(dados[8, z]);
             }
 
-            WWWForm form2 = new WWWForm();
-            form2.AddField("username", Nome);
-            form2.AddField("tipo", "deck");
-            Server_Script.server.SetDados(new Pedido(Server_Script.GetDeck, form2, this, "GetDeck", "Error Getting Deck", true));
+            WWWForm form = new WWWForm();
+            form.AddField("username", Nome);
+            form.AddField("tipo", "deck");
+            Server_Script.server.SetDados(new Pedido(Server_Script.GetDeck, form, this, "GetDeck", "Error Getting Deck", true));
 
             panel_conta_ui.GetComponent<Animator>().speed = 1;
         } else {
@@ -290,10 +290,10 @@ public class Conta : MonoBehaviour {
             }
         }
 
-        WWWForm form2 = new WWWForm();
-        form2.AddField("username", Nome);
-        form2.AddField("tipo", "inventory");
-        Server_Script.server.SetDados(new Pedido(Server_Script.GetDeck, form2, this, "GetInventory", "Error Getting Inventory", true));
+        WWWForm form = new WWWForm();
+        form.AddField("username", Nome);
+        form.AddField("tipo", "inventory");
+        Server_Script.server.SetDados(new Pedido(Server_Script.GetDeck, form, this, "GetInventory", "Error Getting Inventory", true));
     }
 
     public void GetInventory(Dados Dados) {
@@ -382,11 +382,11 @@ public class Conta : MonoBehaviour {
     }
 
     public void SetDeckServer() {
-        WWWForm form2 = new WWWForm();
-        form2.AddField("username", Nome);
-        form2.AddField("deck", ConverterCartasString(Jogador.deck.deck));
-        form2.AddField("tipo", "deck");
-        Server_Script.server.SetDados(new Pedido(Server_Script.SetDeck, form2, null, string.Empty, "Error Updating Deck", false));
+        WWWForm form = new WWWForm();
+        form.AddField("username", Nome);
+        form.AddField("deck", ConverterCartasString(Jogador.deck.deck));
+        form.AddField("tipo", "deck");
+        Server_Script.server.SetDados(new Pedido(Server_Script.SetDeck, form, null, string.Empty, "Error Updating Deck", false));
 
         panel_conta_ui.AtualizarTextos();
     }

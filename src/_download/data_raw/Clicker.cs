@@ -142,7 +142,7 @@ public class Clicker : MonoBehaviour {
 		int tipo = GetTipoReward ();
 		int valor = GetValorReward (tipo, dano);
 
-		GameObject reward = (GameObject)Instantiate (prefab_reward);
+		GameObject reward = Instantiate (prefab_reward);
 		reward.transform.SetParent (this.canvas.transform, false);
 		reward.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (UnityEngine.Random.Range (-70, 70), UnityEngine.Random.Range (-35, 110));
 		reward.GetComponent<ClickerReward> ().SetReward (valor, tipo);

@@ -54,7 +54,7 @@ public class Panel_New_Item : MonoBehaviour {
 
 		foreach (ItemQuantidade item in itens)
 		{
-			GameObject obj = (GameObject)Instantiate(item_prefab);
+			GameObject obj = Instantiate(item_prefab);
 			obj.transform.SetParent(content, false);
 			obj.SetActive(true);
 			Item_UI item_ui = obj.GetComponent<Item_UI>();

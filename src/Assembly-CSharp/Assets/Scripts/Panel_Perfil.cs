@@ -36,7 +36,7 @@ public class Panel_Perfil : Panel_Script {
 			Destroy (child.gameObject);
 		}
 		for (int i = 0; i < perfil.deck.deck.Count; i++) {
-			GameObject carta = (GameObject)Instantiate (UI_Manager.ui_manager.carta_prefab);
+			GameObject carta = Instantiate (UI_Manager.ui_manager.carta_prefab);
 			carta.transform.SetParent (pos_deck, false);
 			carta.GetComponent<RectTransform> ().anchoredPosition = new Vector2 ((i % 5) * 120, -(i / 5) * 170);
 

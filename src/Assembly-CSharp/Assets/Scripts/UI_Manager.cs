@@ -91,7 +91,7 @@ public class UI_Manager : MonoBehaviour {
 		Panel_Carta_UI.Abrir ();
 	}
 
-	public void AbrirPainelPefil(Jogador jogador, Perfil perfil)
+	public void AbrirPainelPerfil(Jogador jogador, Perfil perfil)
 	{
 		panel_perfil.gameObject.SetActive (true);
 		panel_perfil.SetPainel (jogador, perfil);

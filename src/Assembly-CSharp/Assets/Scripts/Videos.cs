@@ -49,8 +49,7 @@ public class Videos : MonoBehaviour {
 
 	public void PlayUnity () {
 		// Check if UnityAds ready before calling Show method:
-		string gameID = string.Empty;
-		gameID = "YOUR_UNITY_ADS_GAME_ID";
+		string gameID = "YOUR_UNITY_ADS_GAME_ID";
 		if (Advertisement.isInitialized == false) 
 			Advertisement.Initialize (gameID, false);
 

@@ -39,7 +39,7 @@ public class Zona_UI : MonoBehaviour {
 				txt_titulo.text = Lingua.lingua.GetString ("zone" + (id_zona + 1), "Zone");
 
 			txt_estrelas.text = (Conta.conta.Stages [id_zona] - 1) + "/" + (Lista_Stages.stages[id_zona,0].Count*3);
-			txt_estrelas_percent.text = (int)(((float)(Conta.conta.Stages [id_zona]-1f)) / (((float)(Lista_Stages.stages[id_zona,0].Count*3))) * 100) + "%";
+			txt_estrelas_percent.text = (int)((Conta.conta.Stages [id_zona]-1f) / (((float)(Lista_Stages.stages[id_zona,0].Count*3))) * 100) + "%";
 			barra_estrelas.fillAmount = (float)(Conta.conta.Stages [id_zona]-1) / (float)(Lista_Stages.stages [id_zona, 0].Count * 3);
 			bloqueado = false;
 		} else {

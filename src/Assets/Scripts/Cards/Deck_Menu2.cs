@@ -433,9 +433,9 @@ public class Deck_Menu2 : MonoBehaviour
                 txt_Vida_Enchant.text = carta_atual.Vida + "";
                 txt_Dano_Enchant.text = carta_atual.Dano + "";
 
-                Carta carta_upate = new Carta(carta_atual);
-                carta_upate.Upgrades++;
-                carta_upate = Carta.CalcularStatsCarta(carta_upate);
+                Carta carta_update = new Carta(carta_atual);
+                carta_update.Upgrades++;
+                carta_update = Carta.CalcularStatsCarta(carta_update);
 
                 custo_enchant = Carta.CalcularCustoEnchant(carta_atual);
                 custo_pedras = Carta.CalcularCustoPedras(carta_atual);
@@ -454,12 +454,12 @@ public class Deck_Menu2 : MonoBehaviour
                 img_Pedra.enabled = true;
                 img_Pedra.sprite = Lista_Itens_Script.itens["pedra_" + carta_atual.Elemento].LoadIcone();
 
-                txt_Vida_Enchant_Novo.text = carta_upate.Vida + "";
-                txt_Dano_Enchant_Novo.text = carta_upate.Dano + "";
+                txt_Vida_Enchant_Novo.text = carta_update.Vida + "";
+                txt_Dano_Enchant_Novo.text = carta_update.Dano + "";
                 txt_Valor_Enchant.text = carta_atual.Upgrades + "";
-                txt_Valor_Enchant_Novo.text = carta_upate.Upgrades + "";
+                txt_Valor_Enchant_Novo.text = carta_update.Upgrades + "";
 
-                if (carta_upate.Vida > carta_atual.Vida)
+                if (carta_update.Vida > carta_atual.Vida)
                 {
                     txt_Vida_Enchant_Novo.color = Color.green;
                 }
@@ -467,7 +467,7 @@ public class Deck_Menu2 : MonoBehaviour
                 {
                     txt_Vida_Enchant_Novo.color = Color.white;
                 }
-                if (carta_upate.Dano > carta_atual.Dano)
+                if (carta_update.Dano > carta_atual.Dano)
                 {
                     txt_Dano_Enchant_Novo.color = Color.green;
                 }
@@ -1031,9 +1031,9 @@ public class Deck_Menu2 : MonoBehaviour
                 carta_upgrade.AtualizarTextos();
                 for (int i = 0; i < scroll_upgrade_monte.cartas_ui.Count; i--, i++)
                 {
-                    Carta_UI_Visual carta_temp = scroll_upgrade_monte.cartas_ui[i];
-                    scroll_upgrade_monte.cartas_ui.Remove(carta_temp);
-                    RemoverCarta(carta_temp);
+                    Carta_UI_Visual carta_ui = scroll_upgrade_monte.cartas_ui[i];
+                    scroll_upgrade_monte.cartas_ui.Remove(carta_ui);
+                    RemoverCarta(carta_ui);
                     xp_temp = 0;
                     custo_upgrade = 0;
                     xp_bonus_temp = 0;

@@ -180,12 +180,10 @@ public class Combate : MonoBehaviour
         while (x != angle)
         {
             x = Mathf.Lerp(x, angle, 0.15f);
-            Quaternion rot = Quaternion.Euler(0, 0, x);
-            SetaTurno.transform.rotation = rot;
+            SetaTurno.transform.rotation = Quaternion.Euler(0, 0, x);
             yield return new WaitForEndOfFrame();
         }
-        Quaternion rot2 = Quaternion.Euler(0, 0, angle);
-        SetaTurno.transform.rotation = rot2;
+        SetaTurno.transform.rotation = Quaternion.Euler(0, 0, angle);
     }
 
     public void Draw() {
@@ -194,7 +192,7 @@ public class Combate : MonoBehaviour
             Carta c1 = jogadorTurno.DrawCard();
             if (turno_jogador)
             {
-                Carta_UI c1_ui = CriarCarta(c1, true);
+                CriarCarta(c1, true);
                 AtualizarCartasMao();
             }
             
@@ -207,7 +205,7 @@ public class Combate : MonoBehaviour
         if (jogador.deck_combate.Count > 0)
         {
             Carta c1 = jogador.DrawCard();
-            Carta_UI c1_ui = CriarCarta(c1, true);
+            CriarCarta(c1, true);
         }
         AtualizarCartasMao();
     }

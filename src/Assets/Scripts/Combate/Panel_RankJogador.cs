@@ -11,6 +11,6 @@ public class Panel_RankJogador : MonoBehaviour {
 			jogador.Foto,
 			jogador.deck);
 
-		UI_Manager.ui_manager.AbrirPainelPefil(jogador, perfil);
+		UI_Manager.ui_manager.AbrirPainelPerfil(jogador, perfil);
 	}
 }

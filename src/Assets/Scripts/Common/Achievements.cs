@@ -31,7 +31,7 @@ public class Achievements : MonoBehaviour {
 
 		int i = 0;
 		foreach (Achievement a in Lista_Achievements.achieves.OrderBy (a => a.order)) {
-			GameObject obj = (GameObject)Instantiate (prefab_achievement);
+			GameObject obj = Instantiate (prefab_achievement);
 			obj.transform.SetParent (content.transform, false);
 			obj.GetComponent<RectTransform> ().anchoredPosition += new Vector2 (0, -i * 150);
 			obj.GetComponent<PanelAchievement> ().SetPainel (a);

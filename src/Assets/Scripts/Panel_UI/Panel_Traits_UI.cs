@@ -28,7 +28,7 @@ public class Panel_Traits_UI : MonoBehaviour {
 
 	void Start () {
 		for (int i = 0; i < Lista_Traits.lista_traits.Count; i++) {
-			GameObject obj = (GameObject)Instantiate (prefab_trait);
+			GameObject obj = Instantiate (prefab_trait);
 			obj.transform.SetParent (content.transform, false);
 			obj.GetComponent<RectTransform> ().anchoredPosition += new Vector2 (0, -i * 110);
 			Trait_UI trait_ui = obj.GetComponent<Trait_UI> ();

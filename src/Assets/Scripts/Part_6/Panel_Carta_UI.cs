@@ -136,15 +136,15 @@ public class Panel_Carta_UI : Panel_Script
         }
     }
 
-    public void SetPanelCarta(Carta carta_UI_visual, string origem)
+    public void SetPanelCarta(Carta carta, string origem)
     {
-        carta = carta_UI_visual;
+        this.carta = carta;
 
         img_gradiente.color = Elementos.elem.cor_elementos[(int)carta.Elemento];
 
         if (carta_UI == null)
         {
-            GameObject carta_Visual = (GameObject)Instantiate(UI_Manager.ui_manager.carta_prefab);
+            GameObject carta_Visual = Instantiate(UI_Manager.ui_manager.carta_prefab);
             carta_Visual.transform.SetParent(carta_UI_pos, false);
 
             Carta_UI ui = carta_Visual.GetComponent<Carta_UI>();
@@ -260,7 +260,7 @@ public class Panel_Carta_UI : Panel_Script
         {
             if (fusions_Panel.Count < (i + 1))
             {
-                GameObject fusion_panel = (GameObject)Instantiate(fusion_panel_prefab);
+                GameObject fusion_panel = Instantiate(fusion_panel_prefab);
 
                 fusion_panel.transform.SetParent(fusion_pos, false);
                 fusion_panel.GetComponent<RectTransform>().anchoredPosition = new Vector3(0, -10 + (i * -160), 0);

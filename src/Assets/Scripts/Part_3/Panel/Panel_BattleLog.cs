@@ -253,6 +253,6 @@ public class Panel_BattleLog : MonoBehaviour
                        jogador.Foto,
                        jogador.deck);
 
-        UI_Manager.ui_manager.AbrirPainelPefil(jogador, p);
+        UI_Manager.ui_manager.AbrirPainelPerfil(jogador, p);
     }
 }

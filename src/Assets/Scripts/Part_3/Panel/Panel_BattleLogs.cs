@@ -45,7 +45,7 @@ public class Panel_BattleLogs : MonoBehaviour
 
         for (int i = 0; i < Arena_Script.arena.battleLogs.Count; i++)
         {
-            GameObject child = (GameObject)Instantiate(prefab_battleLog);
+            GameObject child = Instantiate(prefab_battleLog);
             child.transform.SetParent(content.transform, false);
             child.GetComponent<RectTransform>().anchoredPosition += new Vector2(0, -i * 70);
 
